@@ -1,0 +1,13 @@
+using System;
+
+namespace AvisoEmbarque.Domain.Events
+{
+    /// <summary>
+    /// Starts a split; NumberOrRows is null when no row count is given.
+    /// </summary>
+    public class SplitPartidas_StartToSplitArgs : EventArgs
+    {
+        public Partida PartidaToSplit { get; set; }
+        public int? NumberOrRows { get; set; }
+    }
+}
