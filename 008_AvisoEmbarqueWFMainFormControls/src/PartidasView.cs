@@ -33,6 +33,11 @@ namespace AvisoEmbarque_WF.MainFormControls
         public PartidasView()
         {
             InitializeComponent();
+            // Mono names generated columns after their DisplayName and generates them again when
+            // the grid's handle is created, dropping SetStyle's work: the handle is made before
+            // any binding, and each column takes its property's name, keeping its header.
+            IntPtr gridHandle = DataGridViewPartidas.Handle;
+            DataGridViewPartidas.ColumnAdded += DataGridViewPartidas_ColumnAdded;
             textBoxAutoCompleteTienda.Initialize(this);
             textBoxAutoCompleteTienda.SetPlaceHolder("Número de tienda");
             textBoxAutoCompleteSku.Initialize(this);
@@ -151,6 +156,14 @@ namespace AvisoEmbarque_WF.MainFormControls
                 _dataGridViewTextBoxEditingControl.Text = args.NewValue;
                 _dataGridViewTextBoxEditingControl.SelectionStart = _dataGridViewTextBoxEditingControl.Text.Length;
                 _dataGridViewTextBoxEditingControl.SelectionLength = 0;
+            }
+        }
+        private void DataGridViewPartidas_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
+        {
+            if (e.Column.DataPropertyName.Length > 0 && !e.Column.Name.Equals(e.Column.DataPropertyName))
+            {
+                e.Column.HeaderText = e.Column.Name;
+                e.Column.Name = e.Column.DataPropertyName;
             }
         }
         private void DataGridViewPartidas_CellEndEdit(object sender, DataGridViewCellEventArgs e)

@@ -44,3 +44,46 @@ namespace AvisoEmbarque.Tests
         public void EscribeRenglones(SplitPartidas_NumRowsArgs e) => ValidateNumRowsEditEvnt(this, e);
     }
 }
+
+namespace AvisoEmbarque.Tests
+{
+    using System.Linq;
+    using System.Reflection;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// What a user does to the windows: find a control by name, type a key, answer an open dialog.
+    /// </summary>
+    public static class Usuario
+    {
+        public static T Control<T>(Control raiz, string nombre) where T : Control
+        {
+            return (T)raiz.Controls.Find(nombre, true).First();
+        }
+
+        public static void Tecla(Control control, Keys tecla)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new KeyEventArgs(tecla) });
+        }
+
+        /// <summary>
+        /// Runs responder on the first open form of type T once it shows, while accion waits for it.
+        /// </summary>
+        public static void AlAbrir<T>(Action<T> responder, Action accion) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form != null && form.Visible)
+                {
+                    timer.Stop();
+                    responder(form);
+                }
+            };
+            timer.Start();
+            try { accion(); } finally { timer.Dispose(); }
+        }
+    }
+}
