@@ -33,7 +33,7 @@ namespace AvisoEmbarque.Model
 
         /// <summary>
         /// Republishes the full sum rather than a delta, so subscribers always see the current
-        /// total even after adds, deletes or a Cantidad edit.
+        /// total even after adds, deletes, a reset (loading, splitting, clearing) or a Cantidad edit.
         /// </summary>
         void listOfParts_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -45,7 +45,7 @@ namespace AvisoEmbarque.Model
                 CantidadChangeMessage message = new CantidadChangeMessage(cantidadTotal);
                 EventAggregator.Instance.Publish<CantidadChangeMessage>(message);
             }
-            else if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemDeleted)
+            else if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemDeleted || e.ListChangedType == ListChangedType.Reset)
             {
                 int cantidadTotal = Partidas.Sum(p => p.Cantidad);
                 CantidadChangeMessage message = new CantidadChangeMessage(cantidadTotal);

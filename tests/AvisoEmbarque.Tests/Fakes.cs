@@ -47,9 +47,40 @@ namespace AvisoEmbarque.Tests
 
 namespace AvisoEmbarque.Tests
 {
+    using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
+    using AvisoEmbarque.Domain.DeliveryDateTime;
+    using AvisoEmbarque.Domain.EventAggregator;
+    using AvisoEmbarque.Presenter;
+    using AvisoEmbarque_WF.MainFormControls;
     using System.Windows.Forms;
+
+    /// <summary>
+    /// The main window with its presenters, joined as Program.Main joins them; messages go to a
+    /// FakeErrorMessageView.
+    /// </summary>
+    public class Aplicacion : IDisposable
+    {
+        public readonly FakeErrorMessageView Errores = new FakeErrorMessageView();
+        public readonly PartidasView Partidas = new PartidasView();
+        public readonly FormPrincipal Ventana;
+
+        public Aplicacion()
+        {
+            Ventana = new FormPrincipal(Partidas);
+            new MainFormPresenter(Ventana, Errores);
+            new PartidasPresenter(Errores, Partidas);
+            new DeliveryDateTimePresenter(Ventana.DeliveryDateTimeView, new DeliveryDateTimeValidator(), Errores);
+            Ventana.Show();
+        }
+
+        public void Dispose()
+        {
+            Ventana.Dispose();
+            ((EventAggregator)EventAggregator.Instance).Dispose();
+        }
+    }
 
     /// <summary>
     /// What a user does to the windows: find a control by name, type a key, answer an open dialog.
@@ -65,6 +96,32 @@ namespace AvisoEmbarque.Tests
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(control, new object[] { new KeyEventArgs(tecla) });
+        }
+
+        /// <summary>
+        /// Answers every message box shown while accion runs, and returns their texts.
+        /// </summary>
+        public static List<string> Responder(DialogResult respuesta, Action accion)
+        {
+            var textos = new List<string>();
+            var respondidas = new HashSet<Form>();
+            var texto = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+                .GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var caja in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == texto.DeclaringType && f.Visible).ToList())
+                {
+                    if (respondidas.Add(caja))
+                    {
+                        textos.Add((string)texto.GetValue(caja));
+                        caja.DialogResult = respuesta;
+                    }
+                }
+            };
+            timer.Start();
+            try { accion(); } finally { timer.Dispose(); }
+            return textos;
         }
 
         /// <summary>

@@ -10,17 +10,15 @@ namespace AvisoEmbarque.Tests
 {
     public class PartidasViewTests : System.IDisposable
     {
-        private readonly FakeErrorMessageView errores = new FakeErrorMessageView();
-        private readonly PartidasView view = new PartidasView();
-        private readonly Form ventana = new Form();
+        private readonly Aplicacion app = new Aplicacion();
+        private readonly FakeErrorMessageView errores;
+        private readonly PartidasView view;
         private readonly DataGridView grid;
 
         public PartidasViewTests()
         {
-            // As Program.Main joins them: the window hosts the view before the presenter binds it.
-            ventana.Controls.Add(view);
-            new PartidasPresenter(errores, view);
-            ventana.Show();
+            errores = app.Errores;
+            view = app.Partidas;
             view.LoadPartidas(new List<Partida>
             {
                 new Partida("1001", "0001-0101", "111111", "MOD", "7501", "AZUL", "M", "10"),
@@ -32,7 +30,7 @@ namespace AvisoEmbarque.Tests
 
         public void Dispose()
         {
-            ventana.Dispose();
+            app.Dispose();
         }
 
         private List<string> Columna(string nombre)
