@@ -32,7 +32,8 @@ namespace AvisoEmbarque
             {
                 while (Files[counter].Peek() != -1)
                 {
-                    string[] Linea = Files[counter].ReadLine().Split(',');
+                    string lineaLeida = Files[counter].ReadLine();
+                    string[] Linea = lineaLeida.Split(',');
                     try
                     {
                         // Orders are keyed by "order - department"; the first line seen for a pair
@@ -49,7 +50,7 @@ namespace AvisoEmbarque
                         // with no partidas and later fail the cancellation-date check.
                         if (Linea.Length == 14)
                         {
-                            lineas.Add(new partidasLeidas(Linea[0],Linea[1],Linea[3],Linea[4]));
+                            lineas.Add(new partidasLeidas(lineaLeida));
                         }
                         else
                         {
@@ -242,9 +243,10 @@ namespace AvisoEmbarque
                     throw new Exception("Debe añadir al menos una orden");
                 }
                 
-                // The chosen orders are handed to the caller through listaOrdenes after
-                // DialogResult is set to OK.
+                // The chosen orders are handed to the caller through listaOrdenes, and their whole
+                // lines through listaOrdenesConsolidacion, after DialogResult is set to OK.
                 listaOrdenes = LBoxOrdenesDestino.Items.OfType<string>().ToList();
+                listaOrdenesConsolidacion = lineas.Where(p => listaOrdenes.Contains(p.ordenCompra + " - " + p.departamento)).Select(p => p.line).ToList();
                 string ordenes = "";
 
                 foreach(string o in listaOrdenes)

@@ -9,6 +9,7 @@ namespace AvisoEmbarque
         private System.ComponentModel.IContainer components = null;
         private Panel panelSuperior;
         private FlowLayoutPanel flowLayoutPanelComandos;
+        private Button buttonAbrir;
         private Button buttonEliminar;
         private DataGridView dataGridViewOrdenes;
         private DataGridViewTextBoxColumn ColumnOrdenCompra;
@@ -49,6 +50,7 @@ namespace AvisoEmbarque
             this.components = new System.ComponentModel.Container();
             this.panelSuperior = new Panel();
             this.flowLayoutPanelComandos = new FlowLayoutPanel();
+            this.buttonAbrir = new Button();
             this.buttonEliminar = new Button();
             this.dataGridViewOrdenes = new DataGridView();
             this.ColumnOrdenCompra = new DataGridViewTextBoxColumn();
@@ -81,11 +83,20 @@ namespace AvisoEmbarque
             // 
             // flowLayoutPanelComandos
             // 
+            this.flowLayoutPanelComandos.Controls.Add(this.buttonAbrir);
             this.flowLayoutPanelComandos.Controls.Add(this.buttonEliminar);
             this.flowLayoutPanelComandos.Location = new Point(12, 6);
             this.flowLayoutPanelComandos.Name = "flowLayoutPanelComandos";
             this.flowLayoutPanelComandos.Size = new Size(640, 30);
             this.flowLayoutPanelComandos.TabIndex = 0;
+            // 
+            // buttonAbrir
+            // 
+            this.buttonAbrir.AutoSize = true;
+            this.buttonAbrir.Name = "buttonAbrir";
+            this.buttonAbrir.TabIndex = 0;
+            this.buttonAbrir.Text = "Abrir .inf";
+            this.buttonAbrir.Click += new EventHandler(this.buttonAbrir_Click);
             // 
             // buttonEliminar
             // 

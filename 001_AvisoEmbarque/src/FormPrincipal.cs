@@ -1,9 +1,14 @@
 using AvisoEmbarque.Core;
+using AvisoEmbarque.Domain;
 using AvisoEmbarque.Domain.EventAggregator;
 using AvisoEmbarque.View;
 using AvisoEmbarque.View.Interfaces;
 using AvisoEmbarque_WF.MainFormControls;
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace AvisoEmbarque
@@ -68,6 +73,69 @@ namespace AvisoEmbarque
                 Logs.EscribirLog("Error al guardar los datos generales: " + ex.Message);
                 new NotifError("Error", ex);
             }
+        }
+
+        /// <summary>
+        /// The chosen .inf files, then the chosen orders: one row per order in the orders grid and
+        /// one partida per line. A line's 14 comma-separated fields are orden de compra,
+        /// departamento, tipo de movimiento, fecha de cancelación, lugar-tienda, SKU, modelo,
+        /// UPC/EAN, color, talla and cantidad; the last three are not read.
+        /// </summary>
+        private void buttonAbrir_Click(object sender, EventArgs e)
+        {
+            StreamReader[] archivos = new Utilerias().AbrirArchivo();
+            if (archivos == null)
+            {
+                return;
+            }
+            try
+            {
+                using (FormAddOrdenes formAddOrdenes = new FormAddOrdenes(archivos))
+                {
+                    if (formAddOrdenes.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    List<string[]> lineas = formAddOrdenes.listaOrdenesConsolidacion.Select(l => l.Split(',')).ToList();
+                    List<string[]> ordenes = lineas.GroupBy(l => l[0] + " - " + l[1]).Select(g => g.First()).ToList();
+                    string[,] encabezados = new string[ordenes.Count, 8];
+                    for (int i = 0; i < ordenes.Count; i++)
+                    {
+                        string[] encabezado = { ordenes[i][0], ordenes[i][2], "", "", "", ordenes[i][1], DateTime.Today.ToString("dd/MM/yyyy"), ordenes[i][3] };
+                        for (int j = 0; j < encabezado.Length; j++)
+                        {
+                            encabezados[i, j] = encabezado[j];
+                        }
+                    }
+                    cargarAviso(encabezados, lineas.Select(l => new Partida(l[0], l[4], l[5], l[6], l[7], l[8], l[9], l[10])).ToList());
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs.EscribirLog("Error al cargar las órdenes de compra: " + ex.Message);
+                new NotifError("Error", ex);
+            }
+            finally
+            {
+                foreach (StreamReader archivo in archivos)
+                {
+                    archivo.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Replaces both grids and proposes a delivery date before the earliest cancellation date.
+        /// </summary>
+        private void cargarAviso(string[,] encabezados, List<Partida> partidas)
+        {
+            dataGridViewOrdenes.Rows.Clear();
+            partidasView.CleanPartidas();
+            new Tabla().setTablaOrdenes(dataGridViewOrdenes, encabezados);
+            partidasView.LoadPartidas(partidas);
+            DateTime fechaCancelacion = Enumerable.Range(0, encabezados.GetLength(0))
+                .Min(i => DateTime.ParseExact(encabezados[i, 7], "d/M/yy", CultureInfo.InvariantCulture));
+            LoadShippingOrder?.Invoke(this, new LoadedShipOrderArgs() { DueDate = fechaCancelacion, Today = DateTime.Now });
         }
 
         private void buttonEliminar_Click(object sender, EventArgs e)

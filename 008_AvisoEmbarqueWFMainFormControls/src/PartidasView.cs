@@ -449,7 +449,18 @@ namespace AvisoEmbarque_WF.MainFormControls
 
 
             contextMenu.Items.AddRange(new ToolStripItem[] { mnuCut, mnuCopy, mnuPaste, mnuSuprCell, mnuDelRow, new ToolStripSeparator(), mnuSplit });
+            contextMenu.Opening += contextMenu_Opening;
             DataGridViewPartidas.ContextMenuStrip = contextMenu;
+        }
+        private void contextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // The menu's commands may replace the rows, which Mono's grid can't do under an edit
+            // in progress: the edit ends first, and a value that fails validation is dropped.
+            if (DataGridViewPartidas.IsCurrentCellInEditMode && !DataGridViewPartidas.EndEdit())
+            {
+                DataGridViewPartidas.CancelEdit();
+                DataGridViewPartidas.EndEdit();
+            }
         }
         #region ~ClickEvents ~
         private void mnuCopy_Click(object sender, EventArgs e)

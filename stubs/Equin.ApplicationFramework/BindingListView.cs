@@ -93,6 +93,12 @@ namespace Equin.ApplicationFramework
                                        : items.OrderBy(item => sortProperty.GetValue(item));
             }
             List<T> visible = items.ToList();
+            if (visible.Count > 0 && visible.Count == Count && visible.Select((item, i) => ReferenceEquals(item, this[i].Object)).All(same => same))
+            {
+                // Same rows in the same order: the grid repaints them and keeps an edit in progress.
+                ResetItem(0);
+                return;
+            }
             bool raise = RaiseListChangedEvents;
             RaiseListChangedEvents = false;
             ClearItems();

@@ -99,6 +99,16 @@ namespace AvisoEmbarque.Tests
         }
 
         /// <summary>
+        /// Types one character in control; false when the control refuses it.
+        /// </summary>
+        public static bool Caracter(Control control, char caracter)
+        {
+            var tecla = new KeyPressEventArgs(caracter);
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { tecla });
+            return !tecla.Handled;
+        }
+
+        /// <summary>
         /// Answers every message box shown while accion runs, and returns their texts.
         /// </summary>
         public static List<string> Responder(DialogResult respuesta, Action accion)
@@ -125,14 +135,30 @@ namespace AvisoEmbarque.Tests
         }
 
         /// <summary>
+        /// Types texto as the file name of the file dialog that accion opens, and confirms it.
+        /// </summary>
+        public static void ResponderArchivo(string texto, Action accion)
+        {
+            var dueño = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)
+                .GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+            AlAbrir<Form>(form =>
+            {
+                var dialogo = (FileDialog)dueño.GetValue(form);
+                var campo = BindingFlags.Instance | BindingFlags.NonPublic;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", campo).GetValue(dialogo)).Text = texto;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", campo).GetValue(dialogo)).PerformClick();
+            }, accion, form => dueño.DeclaringType.IsInstanceOfType(form));
+        }
+
+        /// <summary>
         /// Runs responder on the first open form of type T once it shows, while accion waits for it.
         /// </summary>
-        public static void AlAbrir<T>(Action<T> responder, Action accion) where T : Form
+        public static void AlAbrir<T>(Action<T> responder, Action accion, Func<T, bool> es = null) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => es == null || es(f));
                 if (form != null && form.Visible)
                 {
                     timer.Stop();

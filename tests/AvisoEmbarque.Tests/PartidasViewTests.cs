@@ -35,7 +35,7 @@ namespace AvisoEmbarque.Tests
 
         private List<string> Columna(string nombre)
         {
-            return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[nombre].Value.ToString()).ToList();
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => System.Convert.ToString(r.Cells[nombre].Value)).ToList();
         }
 
         [Fact]
@@ -62,6 +62,66 @@ namespace AvisoEmbarque.Tests
             Usuario.Control<Button>(view, "ButtonSearch").PerformClick();
             Assert.Empty(grid.Rows);
             Assert.Contains("Los filtros aplicados no regresan ningún valor", errores.Mensajes.Single());
+        }
+
+        private bool Editar(int fila, string columna, string texto)
+        {
+            grid.CurrentCell = grid.Rows[fila].Cells[columna];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = texto;
+            if (grid.EndEdit())
+            {
+                return true;
+            }
+            grid.CancelEdit();
+            grid.EndEdit();
+            return false;
+        }
+
+        private void Menu(string comando, int fila, string columna)
+        {
+            grid.CurrentCell = grid.Rows[fila].Cells[columna];
+            grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == comando).PerformClick();
+        }
+
+        [Fact]
+        public void EditaCantidadesYContenedoresPegaCortaSuprimeYBorra()
+        {
+            var total = Usuario.Control<Label>(app.Ventana, "labelTotalPiezas");
+            grid.CurrentCell = grid.Rows[0].Cells["Cantidad"];
+            grid.BeginEdit(true);
+            Assert.False(Usuario.Caracter(grid.EditingControl, 'x'));
+            Assert.True(Usuario.Caracter(grid.EditingControl, '7'));
+            grid.CancelEdit();
+
+            Assert.False(Editar(0, "Cantidad", "11"));
+            Assert.Equal("La cantidad no puede ser mayor que 10", errores.Mensajes.Last());
+            Assert.True(Editar(0, "Cantidad", "4"));
+            Assert.Equal("16", total.Text);
+
+            Assert.False(Editar(0, "Contenedor", "A123"));
+            Assert.False(Editar(0, "Contenedor", "Z12345678"));
+            Assert.True(Editar(0, "Contenedor", "a00000001"));
+            Assert.Equal(new[] { "A00000001", "Caja" }, new[] { Columna("Contenedor")[0], Columna("TipoEntrega")[0] });
+            Assert.False(Editar(2, "Contenedor", "T00000009"));
+            Assert.Contains("distintas áreas de entrega", errores.Mensajes.Last());
+
+            Clipboard.SetText("B00000002\tcaja\r\nB00000003\r\n");
+            Menu("Pegar", 1, "Contenedor");
+            Assert.Equal(new[] { "A00000001", "B00000002", "B00000003" }, Columna("Contenedor"));
+            Assert.Equal(new[] { "Caja", "Bolsa", "Bolsa" }, Columna("TipoEntrega"));
+            Menu("Pegar", 0, "Contenedor");
+            Assert.Contains("distintas tiendas", errores.Mensajes.Last());
+
+            Menu("Cortar", 1, "Contenedor");
+            Assert.Contains("B00000002", Clipboard.GetText());
+            Assert.Equal(new[] { "", "" }, new[] { Columna("Contenedor")[1], Columna("TipoEntrega")[1] });
+            Menu("Suprimir celda", 2, "Cantidad");
+            Assert.Equal("9", total.Text);
+
+            Menu("Eliminar renglones", 0, "Sku");
+            Assert.Equal(new[] { "222222", "111112" }, Columna("Sku"));
+            Assert.Equal("5", total.Text);
         }
 
         [Fact]
