@@ -10,6 +10,9 @@ namespace AvisoEmbarque
         private Panel panelSuperior;
         private FlowLayoutPanel flowLayoutPanelComandos;
         private Button buttonAbrir;
+        private Button buttonAbrirAviso;
+        private Button buttonGuardar;
+        private Button buttonGenerar;
         private Button buttonEliminar;
         private DataGridView dataGridViewOrdenes;
         private DataGridViewTextBoxColumn ColumnOrdenCompra;
@@ -51,6 +54,9 @@ namespace AvisoEmbarque
             this.panelSuperior = new Panel();
             this.flowLayoutPanelComandos = new FlowLayoutPanel();
             this.buttonAbrir = new Button();
+            this.buttonAbrirAviso = new Button();
+            this.buttonGuardar = new Button();
+            this.buttonGenerar = new Button();
             this.buttonEliminar = new Button();
             this.dataGridViewOrdenes = new DataGridView();
             this.ColumnOrdenCompra = new DataGridViewTextBoxColumn();
@@ -84,6 +90,9 @@ namespace AvisoEmbarque
             // flowLayoutPanelComandos
             // 
             this.flowLayoutPanelComandos.Controls.Add(this.buttonAbrir);
+            this.flowLayoutPanelComandos.Controls.Add(this.buttonAbrirAviso);
+            this.flowLayoutPanelComandos.Controls.Add(this.buttonGuardar);
+            this.flowLayoutPanelComandos.Controls.Add(this.buttonGenerar);
             this.flowLayoutPanelComandos.Controls.Add(this.buttonEliminar);
             this.flowLayoutPanelComandos.Location = new Point(12, 6);
             this.flowLayoutPanelComandos.Name = "flowLayoutPanelComandos";
@@ -97,6 +106,30 @@ namespace AvisoEmbarque
             this.buttonAbrir.TabIndex = 0;
             this.buttonAbrir.Text = "Abrir .inf";
             this.buttonAbrir.Click += new EventHandler(this.buttonAbrir_Click);
+            // 
+            // buttonAbrirAviso
+            // 
+            this.buttonAbrirAviso.AutoSize = true;
+            this.buttonAbrirAviso.Name = "buttonAbrirAviso";
+            this.buttonAbrirAviso.TabIndex = 1;
+            this.buttonAbrirAviso.Text = "Abrir aviso";
+            this.buttonAbrirAviso.Click += new EventHandler(this.buttonAbrirAviso_Click);
+            // 
+            // buttonGuardar
+            // 
+            this.buttonGuardar.AutoSize = true;
+            this.buttonGuardar.Name = "buttonGuardar";
+            this.buttonGuardar.TabIndex = 2;
+            this.buttonGuardar.Text = "Guardar";
+            this.buttonGuardar.Click += new EventHandler(this.buttonGuardar_Click);
+            // 
+            // buttonGenerar
+            // 
+            this.buttonGenerar.AutoSize = true;
+            this.buttonGenerar.Name = "buttonGenerar";
+            this.buttonGenerar.TabIndex = 3;
+            this.buttonGenerar.Text = "Generar archivo";
+            this.buttonGenerar.Click += new EventHandler(this.buttonGenerar_Click);
             // 
             // buttonEliminar
             // 
@@ -118,6 +151,7 @@ namespace AvisoEmbarque
             this.dataGridViewOrdenes.Name = "dataGridViewOrdenes";
             this.dataGridViewOrdenes.Size = new Size(640, 150);
             this.dataGridViewOrdenes.TabIndex = 1;
+            this.dataGridViewOrdenes.CellEndEdit += new DataGridViewCellEventHandler(this.dataGridViewOrdenes_CellEndEdit);
             // 
             // Columns of the orders grid, in the order of ArchivoSalida's header table
             // 

@@ -6,10 +6,12 @@ using AvisoEmbarque.View.Interfaces;
 using AvisoEmbarque_WF.MainFormControls;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 namespace AvisoEmbarque
 {
@@ -136,6 +138,83 @@ namespace AvisoEmbarque
             DateTime fechaCancelacion = Enumerable.Range(0, encabezados.GetLength(0))
                 .Min(i => DateTime.ParseExact(encabezados[i, 7], "d/M/yy", CultureInfo.InvariantCulture));
             LoadShippingOrder?.Invoke(this, new LoadedShipOrderArgs() { DueDate = fechaCancelacion, Today = DateTime.Now });
+        }
+
+        /// <summary>
+        /// The orders of both grids, the general data shown and the chosen delivery date and hour.
+        /// </summary>
+        private Sesion getSesion()
+        {
+            List<OrdenCompraVM> ordenes = new ArchivoSalida().getOrdenesCompra(new Tabla().getTabla(dataGridViewOrdenes), partidasView.getTabla());
+            return new Sesion(ordenes, getDatosGenerales(), deliveryDateTimeView.DeliveryDate?.ToString("dd/MM/yyyy"), deliveryDateTimeView.DeliveryTime?.ToString("HH:mm"));
+        }
+
+        private void buttonGenerar_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ArchivoSalida archivoSalida = new ArchivoSalida();
+                string archivo = archivoSalida.generarArchivo(getSesion());
+                if (archivoSalida.saveFileForm("txt", archivo))
+                {
+                    Logs.EscribirLog("Se creó el archivo " + archivoSalida.filepath);
+                    CreateInf?.Invoke(this, new UpdateDate() { Now = DateTime.Now });
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs.EscribirLog("Error al generar el archivo: " + ex.Message);
+                new NotifError("Error", ex);
+            }
+        }
+
+        private void buttonGuardar_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ArchivoSalida archivoSalida = new ArchivoSalida();
+                if (archivoSalida.saveFileForm("xml", getSesion().toXML()))
+                {
+                    Logs.EscribirLog("Se guardó el aviso en " + archivoSalida.filepath);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs.EscribirLog("Error al guardar el aviso: " + ex.Message);
+                new NotifError("Error", ex);
+            }
+        }
+
+        private void buttonAbrirAviso_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ArchivoSalida archivoSalida = new ArchivoSalida();
+                string xml = archivoSalida.openFileForm("xml");
+                if (string.IsNullOrEmpty(xml))
+                {
+                    return;
+                }
+                Sesion sesion = (Sesion)new XmlSerializer(typeof(Sesion)).Deserialize(new StringReader(xml));
+                cargarAviso(archivoSalida.setEncabezadoToTable(sesion.OrdenesCompra), archivoSalida.GetPartidasFromOC(sesion.OrdenesCompra));
+                Logs.EscribirLog("Se abrió el aviso " + archivoSalida.filepath);
+            }
+            catch (Exception ex)
+            {
+                Logs.EscribirLog("Error al abrir el aviso: " + ex.Message);
+                new NotifError("Error", ex);
+            }
+        }
+
+        private void dataGridViewOrdenes_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            // Column 3 holds the Factura/Remisión; a repeated one is pointed out beside the cell.
+            if (e.ColumnIndex == 3 && !ValidacionView.ValidaFactura(dataGridViewOrdenes, e.RowIndex))
+            {
+                Rectangle celda = dataGridViewOrdenes.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+                Point junto = dataGridViewOrdenes.PointToScreen(new Point(celda.Right, celda.Top));
+                new HintForm("La Factura/Remisión ya está en otra orden de compra", junto.X, junto.Y);
+            }
         }
 
         private void buttonEliminar_Click(object sender, EventArgs e)

@@ -657,11 +657,10 @@ namespace AvisoEmbarque.Core
                 {
                     filepath = sf.FileName;
 
-                    // The reader detects the encoding from a byte-order mark and otherwise assumes
-                    // UTF-8, so windows-1252 accented characters written by guardarArchivoSalida
-                    // are not read back as written.
+                    // Read as windows-1252, the encoding guardarArchivoSalida writes, so accented
+                    // characters come back as written.
                     Stream s = sf.OpenFile();
-                    using (StreamReader sr = new StreamReader(s))
+                    using (StreamReader sr = new StreamReader(s, Encoding.GetEncoding("windows-1252")))
                     {
                         result = sr.ReadToEnd();
                     }                        

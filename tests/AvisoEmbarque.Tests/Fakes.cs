@@ -135,7 +135,8 @@ namespace AvisoEmbarque.Tests
         }
 
         /// <summary>
-        /// Types texto as the file name of the file dialog that accion opens, and confirms it.
+        /// Types texto as the file name of the file dialog that accion opens, and confirms it; with
+        /// no texto, cancels the dialog.
         /// </summary>
         public static void ResponderArchivo(string texto, Action accion)
         {
@@ -146,7 +147,7 @@ namespace AvisoEmbarque.Tests
                 var dialogo = (FileDialog)dueño.GetValue(form);
                 var campo = BindingFlags.Instance | BindingFlags.NonPublic;
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", campo).GetValue(dialogo)).Text = texto;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", campo).GetValue(dialogo)).PerformClick();
+                ((Button)typeof(FileDialog).GetField(texto == null ? "cancelButton" : "openSaveButton", campo).GetValue(dialogo)).PerformClick();
             }, accion, form => dueño.DeclaringType.IsInstanceOfType(form));
         }
 
