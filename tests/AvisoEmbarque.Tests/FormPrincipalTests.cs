@@ -38,6 +38,59 @@ namespace AvisoEmbarque.Tests
         }
 
         [Fact]
+        public void UnErrorInesperadoSeAvisaYSeRegistraSinTerminarElPrograma()
+        {
+            var log = Path.Combine(Path.GetDirectoryName(typeof(FormPrincipal).Assembly.Location), "Logs", "Log-" + DateTime.Today.ToString("MM-dd-yyyy") + ".log");
+            List<string> mensajes;
+            try
+            {
+                mensajes = Usuario.Responder(DialogResult.OK, () => Usuario.AlAbrir<FormPrincipal>(f =>
+                {
+                    // A failure while the window paints, as any handler of the program could fail.
+                    var cierre = new Timer { Interval = 500 };
+                    cierre.Tick += (s, e) => { cierre.Stop(); f.Close(); };
+                    PaintEventHandler falla = null;
+                    falla = (s, e) =>
+                    {
+                        f.Paint -= falla;
+                        cierre.Start();
+                        throw new InvalidOperationException("falla de prueba");
+                    };
+                    f.Paint += falla;
+                    f.Invalidate();
+                }, () => typeof(FormPrincipal).Assembly.EntryPoint.Invoke(null, null)));
+            }
+            finally
+            {
+                ((EventAggregator)EventAggregator.Instance).Dispose();
+            }
+            Assert.Equal(new[] { "Disculpe, algo salió mal.\r\nPor favor, contacte a soporte." }, mensajes);
+            Assert.Contains("falla de prueba", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void UnaFechaDeEntregaInvalidaPasaALaValidaMasCercana()
+        {
+            using (var app = new Aplicacion())
+            {
+                var cancelacion = DateTime.Today.AddDays(30);
+                EventAggregator.Instance.Publish(new LoadedOrderMessage(cancelacion, DateTime.Now));
+                var sabado = DateTime.Today.AddDays(1);
+                while (sabado.DayOfWeek != DayOfWeek.Saturday)
+                {
+                    sabado = sabado.AddDays(1);
+                }
+                Usuario.Control<DateTimePicker>(app.Ventana, "dateTimePickerEntrega").Value = sabado;
+
+                Assert.Equal("La fecha de entrega es Sábado, seleccione otra fecha ", app.Errores.Mensajes.Single());
+                var elegida = app.Ventana.DeliveryDateTimeView.DeliveryDate.Value;
+                Assert.Contains(elegida, new[] { sabado.AddDays(-1), sabado.AddDays(2) });
+                Assert.Equal(new Domain.DeliveryDateTime.DeliveryDateTimeValidator().getValidDeliveryTime(elegida, cancelacion, DateTime.Now),
+                    Usuario.Control<ComboBox>(app.Ventana, "comboBoxHoras").Items.Cast<string>());
+            }
+        }
+
+        [Fact]
         public void GuardaLosDatosGeneralesYRechazaUnRfcMalFormado()
         {
             var archivo = Path.Combine(Environment.CurrentDirectory, "rsc", "DatosGenerales.xml");
