@@ -73,7 +73,7 @@ namespace AvisoEmbarque
 
         /// <summary>
         /// With orders already chosen, requires every line of the chosen orders plus the new one to
-        /// share one department and store; with none chosen, requires the new order's lines to
+        /// share one department and store; for every order, requires the new order's lines to
         /// share one cancellation date. Throws on mismatch; never returns false.
         /// </summary>
         private bool validarConsolidado(string[] String)
@@ -109,7 +109,6 @@ namespace AvisoEmbarque
                     throw new Exception("No se puede agregar la(s) orden(es) seleccionada(s), el departamento o tienda no coinciden");
                 }
             }
-            else
             {
                 List<partidasLeidas> linestoValidate = new List<partidasLeidas>();
                 linestoValidate.AddRange(lineas.Where(p => p.ordenCompra.Equals(String[0].Trim()) && p.departamento.Equals(String[1].Trim())));
@@ -118,8 +117,8 @@ namespace AvisoEmbarque
                 List<partidasLeidas> linas = linestoValidate.GroupBy(p => new { p.fechaCancelacion })
                     .Select(g => g.FirstOrDefault()).ToList();
 
-                // More than one distinct cancellation date within one order rejects it; this check
-                // runs only for the first order added.
+                // More than one distinct cancellation date within one order rejects it, whichever
+                // order is added.
                 if (linas.Count > 1)
                 {
                     Logs.EscribirLog("La fecha de cancelación debe ser igual en la misma orden de compra");

@@ -663,12 +663,12 @@ namespace AvisoEmbarque_WF.MainFormControls
         private string[] getExcelClipboard()
         {
             //Remove trailing line break
-            string[] stringSeparators = new string[] { "\r\n" };
+            string[] stringSeparators = new string[] { "\r\n", "\n" };
             var dataObject = Clipboard.GetDataObject();
             string raw = (string)dataObject.GetData(DataFormats.Text);
 
-            // Only one trailing "\r\n" is removed. Spreadsheets end a copied block with it, and
-            // keeping it would give an empty last line.
+            // Only one trailing "\r\n" or "\n" is removed. Spreadsheets end a copied block with it,
+            // and keeping it would give an empty last line.
             foreach (string s in stringSeparators)
                 if (raw != null && raw.EndsWith(s))
                 {
@@ -865,6 +865,27 @@ namespace AvisoEmbarque_WF.MainFormControls
 
         private void DataGridViewPartidas_KeyDown(object sender, KeyEventArgs e)
         {
+            // The shortcuts shown in the context menu run their items' handlers. Mono's grid begins
+            // an edit on the key before this handler; it is dropped first, so that the command works
+            // on the cell's own value, and the grid takes back the keyboard from the edit box.
+            Dictionary<Keys, EventHandler> atajos = new Dictionary<Keys, EventHandler>
+            {
+                { Keys.Control | Keys.X, mnuCut_Click }, { Keys.Control | Keys.D, mnuDelRow_Click },
+                { Keys.F2, mnuSplit2_Click }, { Keys.F3, mnuSplit3_Click }, { Keys.F4, mnuSplit4_Click },
+                { Keys.F5, mnuSplit5_Click }, { Keys.F10, mnuSplit10_Click }
+            };
+            if (atajos.ContainsKey(e.KeyData))
+            {
+                if (DataGridViewPartidas.IsCurrentCellInEditMode)
+                {
+                    DataGridViewPartidas.CancelEdit();
+                    DataGridViewPartidas.EndEdit();
+                    DataGridViewPartidas.Focus();
+                }
+                atajos[e.KeyData](sender, e);
+                e.SuppressKeyPress = true;
+                return;
+            }
             if (e.Control)
             {
                 if (e.KeyCode == Keys.C)

@@ -100,7 +100,7 @@ namespace AvisoEmbarque.Tests
             {
                 dialogo.Show();
                 var mensajes = Usuario.Responder(DialogResult.OK, Usuario.Control<Button>(dialogo, "btnAnadir").PerformClick);
-                mensajes.AddRange(Elegir(dialogo, "1005 - 0001", "1004 - 0001", "2002 - 0001", "1001 - 0001", "1003 - 0002", "2001 - 0001"));
+                mensajes.AddRange(Elegir(dialogo, "1005 - 0001", "1004 - 0001", "2002 - 0001", "1001 - 0001", "1003 - 0002", "2001 - 0001", "1005 - 0001"));
                 Assert.Equal(new[]
                 {
                     "No se ha seleccionado orden de compra para añadir\n",
@@ -108,6 +108,7 @@ namespace AvisoEmbarque.Tests
                     "La orden de compra está vencida\n",
                     "No se puede agregar la(s) orden(es) seleccionada(s), el departamento o tienda no coinciden\n",
                     "No se puede agregar la(s) orden(es) seleccionada(s), el departamento o tienda no coinciden\n",
+                    "La fecha de cancelación debe ser igual en la misma orden de compra\n",
                 }, mensajes.Where(m => !m.StartsWith("Solo tienes hasta el ")));
                 Assert.Single(mensajes, m => m.StartsWith("Solo tienes hasta el "));
                 Assert.Equal(new[] { "2002 - 0001", "1001 - 0001" }, Usuario.Control<ListBox>(dialogo, "LBoxOrdenesDestino").Items.Cast<string>());

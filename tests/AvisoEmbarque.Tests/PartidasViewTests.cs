@@ -110,11 +110,14 @@ namespace AvisoEmbarque.Tests
             Menu("Pegar", 1, "Contenedor");
             Assert.Equal(new[] { "A00000001", "B00000002", "B00000003" }, Columna("Contenedor"));
             Assert.Equal(new[] { "Caja", "Bolsa", "Bolsa" }, Columna("TipoEntrega"));
+            Clipboard.SetText("B00000004\nB00000005\n");
+            Menu("Pegar", 1, "Contenedor");
+            Assert.Equal(new[] { "A00000001", "B00000004", "B00000005" }, Columna("Contenedor"));
             Menu("Pegar", 0, "Contenedor");
             Assert.Contains("distintas tiendas", errores.Mensajes.Last());
 
             Menu("Cortar", 1, "Contenedor");
-            Assert.Contains("B00000002", Clipboard.GetText());
+            Assert.Contains("B00000004", Clipboard.GetText());
             Assert.Equal(new[] { "", "" }, new[] { Columna("Contenedor")[1], Columna("TipoEntrega")[1] });
             Menu("Suprimir celda", 2, "Cantidad");
             Assert.Equal("9", total.Text);
@@ -135,8 +138,9 @@ namespace AvisoEmbarque.Tests
                 cantidades.Rows[0].Cells[0].Value = "4";
                 cantidades.Rows[1].Cells[0].Value = "6";
                 Usuario.Control<Button>(dialogo, "buttonAceptar").PerformClick();
-            }, () => view.split(2));
+            }, () => Usuario.Tecla(grid, Keys.F2));
             Assert.Empty(errores.Mensajes);
+            Assert.False(grid.IsCurrentCellInEditMode);
             Assert.Equal(new[] { "4", "6", "5", "7" }, Columna("Cantidad"));
             Assert.Equal(new[] { "111111", "111111", "222222", "111112" }, Columna("Sku"));
         }
