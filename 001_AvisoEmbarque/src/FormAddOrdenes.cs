@@ -38,7 +38,7 @@ namespace AvisoEmbarque
                     {
                         // Orders are keyed by "order - department"; the first line seen for a pair
                         // adds it to the list, later lines with the same pair only add partidas.
-                        if (!Ordenes.Exists(es => es.EndsWith(Linea[0] + " - " + Linea[1])))
+                        if (!Ordenes.Contains(Linea[0] + " - " + Linea[1]))
                         {
                             Ordenes.Add(Linea[0] + " - " + Linea[1]);
                             // Lines with fewer than four fields throw here and are logged and

@@ -36,6 +36,7 @@ namespace AvisoEmbarque
 
         private void timer_Tick(object sender, EventArgs e)
         {
+            timer.Dispose();
             this.Close();
         }
 
@@ -70,6 +71,7 @@ namespace AvisoEmbarque
             }
 
             e.Graphics.DrawRectangle(lapiz, rectangulo);
+            lapiz.Dispose();
         }
 
         /// <summary>

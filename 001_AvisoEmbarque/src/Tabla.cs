@@ -100,12 +100,12 @@ namespace AvisoEmbarque
                     row[0] = "";
                     gridDatos.Rows.Add(row);
                 }
+                sw = true;
             }
             catch (Exception ex)
             {
                 sw = false;
             }
-            // sw is never set to true here, so this always returns false.
             return sw;
         }
     }

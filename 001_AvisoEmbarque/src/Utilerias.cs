@@ -67,6 +67,15 @@ namespace AvisoEmbarque
                     MessageBox.Show("Security error.\n\nError message: " + ex.Message +
                     "\n\nDetails:\n\n" + ex.StackTrace);
                 }
+                catch (Exception)
+                {
+                    // The readers already opened are closed before the error goes on to the caller.
+                    foreach (StreamReader abierto in streamReader)
+                    {
+                        abierto?.Dispose();
+                    }
+                    throw;
+                }
             }
             return streamReader;
         }

@@ -94,12 +94,12 @@ namespace AvisoEmbarque.Core
         }
 
         /// <summary>
-        /// Copying an already normalized TipoMov leaves it unchanged, because "M" maps to itself.
+        /// TipoMov is copied as it is, already normalized or never assigned.
         /// </summary>
         public EncabezadoVM(EncabezadoVM encabezadoVM)
         {
             this.OrdenCompra = encabezadoVM.OrdenCompra;
-            this.TipoMov = encabezadoVM.TipoMov;
+            this._tipoMov = encabezadoVM.TipoMov;
             this.NumEmbarque = encabezadoVM.NumEmbarque;
             this.FacturaRemision = encabezadoVM.FacturaRemision;
             this.ImporteTotal = encabezadoVM.ImporteTotal;

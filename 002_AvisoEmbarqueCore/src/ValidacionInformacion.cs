@@ -124,8 +124,8 @@ namespace AvisoEmbarque.Core
         }
 
         /// <summary>
-        /// Only applies when delivery is today. Minutes of the chosen hour are dropped, so choosing
-        /// 10:45 is checked as 10:00; at 10:30 that is already past and throws.
+        /// Only applies when delivery is today. The chosen hour and minute are compared with now, so
+        /// at 10:30 choosing 10:45 passes and 10:15 throws.
         /// </summary>
         public static void validaHoraEntrega(string horaEntrega, DateTime fechaEntrega, DateTime today)
         {
@@ -135,7 +135,7 @@ namespace AvisoEmbarque.Core
             {
                 // Convert.ToDateTime throws FormatException on text it cannot read as a time.
                 DateTime horaEntregaConvertida = Convert.ToDateTime(horaEntrega);
-                horaEntregaConvertida = new DateTime(today.Year, today.Month, today.Day, horaEntregaConvertida.Hour, 0, 0);
+                horaEntregaConvertida = new DateTime(today.Year, today.Month, today.Day, horaEntregaConvertida.Hour, horaEntregaConvertida.Minute, 0);
 
                 if (DateTime.Compare(today, horaEntregaConvertida) > 0)
                 {
@@ -161,8 +161,8 @@ namespace AvisoEmbarque.Core
         }
 
         /// <summary>
-        /// Length must be 14 or 15, hyphens included. The pattern is anchored only at the start, so
-        /// extra trailing characters still match. Returns true or throws; it never returns false.
+        /// Length must be 14 or 15, hyphens included, and the pattern must match the whole text.
+        /// Returns true or throws; it never returns false.
         /// </summary>
         public static bool validaRFC(string strRfc)
         {
@@ -178,7 +178,7 @@ namespace AvisoEmbarque.Core
                 throw new Exception("Sobran caracteres en el campo de RFC");
             }
 
-            System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(@"^[A-Z,Ñ,&]{3,4}-[0-9]{2}[0-1][0-9][0-3][0-9]-[A-Z,Ñ,0-9]{3}",
+            System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(@"^[A-ZÑ&]{3,4}-[0-9]{2}[0-1][0-9][0-3][0-9]-[A-ZÑ0-9]{3}$",
                                       System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             System.Text.RegularExpressions.Match match = rx.Match(strRfc);

@@ -24,6 +24,11 @@ namespace AvisoEmbarque.Core
         private List<Contenedor> Contenedores;
 
         /// <summary>
+        /// The prefix the instance was loaded with, before "rsc"; empty for the current directory.
+        /// </summary>
+        private string ruta = "";
+
+        /// <summary>
         /// Paths are relative to the current working directory, not the executable's folder. Both
         /// files must exist, or loading throws.
         /// </summary>
@@ -58,6 +63,7 @@ namespace AvisoEmbarque.Core
         public XMLPersistance( string ruta)
         {
             // ruta is placed directly before "rsc", so it needs its own trailing separator.
+            this.ruta = ruta;
             XElement cajaContenedorElement = XElement.Load(Path.Combine(Environment.CurrentDirectory, ruta + @"rsc\CajaContenedor.xml"));
             this.Contenedores = getContenedoresFromXElement(cajaContenedorElement);
 
@@ -66,11 +72,15 @@ namespace AvisoEmbarque.Core
 
         /// <summary>
         /// Matches on the first character only. A blank argument throws in Substring, and an
-        /// unknown prefix gives a null container and throws.
+        /// unknown prefix throws with its container named.
         /// </summary>
         public int GetIdTipoMercancia(string sContenedor)
         {
             Contenedor contenedor = Contenedores.Where(c => c.Inicial.Equals(sContenedor.Substring(0, 1))).FirstOrDefault();
+            if (contenedor == null)
+            {
+                throw new Exception("El contenedor " + sContenedor + " debe comenzar con " + string.Join(", ", Contenedores.Select(c => c.Inicial)));
+            }
             return contenedor.IdTipoMercancia;
         }
 
@@ -130,8 +140,8 @@ namespace AvisoEmbarque.Core
         }
  
         /// <summary>
-        /// Always saves under the current directory, even when the instance was loaded with a ruta
-        /// prefix. Returns true or throws.
+        /// Saves to the file the instance was loaded from, with its ruta prefix. Returns true or
+        /// throws.
         /// </summary>
         public bool saveDatosGenerales(DatosGeneralesVM datosGeneralesVM)
         {
@@ -148,7 +158,7 @@ namespace AvisoEmbarque.Core
             XElement numProv = DatosGenerales.Element("DatosGenerales").Element("NumProveedor");
             numProv.SetValue(datosGeneralesVM.NumProveedor.ToString());
 
-            DatosGenerales.Save(Path.Combine(Environment.CurrentDirectory, @"rsc\DatosGenerales.xml"));
+            DatosGenerales.Save(Path.Combine(Environment.CurrentDirectory, ruta + @"rsc\DatosGenerales.xml"));
             return isSaved;
         }
 

@@ -26,7 +26,7 @@ namespace AvisoEmbarque.Presenter
 
         private void ValidateFinalCantidades(object sender, SplitPartidas_EndToSplitArgs e)
         {
-            var error = ValidateNewRows(e.Cantidades, e.NumberOfRows);
+            var error = ValidateNewRows(e.Cantidades, e.NumberOfRows, e.PartidaToSplit.Cantidad);
             if (string.IsNullOrWhiteSpace(error))
             {
                 separarMultiView.OK = true;
@@ -42,7 +42,7 @@ namespace AvisoEmbarque.Presenter
             }
         }
 
-        private string ValidateNewRows(List<string> cantidades, string numRows)
+        private string ValidateNewRows(List<string> cantidades, string numRows, int total)
         {
             var validacion = string.Empty;
 
@@ -68,8 +68,8 @@ namespace AvisoEmbarque.Presenter
 
             if (string.IsNullOrWhiteSpace(validacion))
             {
-                // The entered row count and the number of quantities are checked separately;
-                // whether they match is not compared.
+                // There must be one quantity per entered row, and together they must add up to
+                // the partida's quantity.
                 if (cantidades.Count <= 1)
                 {
                     validacion = "El número de renglones para dividir debe ser mayor a 1";
@@ -101,6 +101,14 @@ namespace AvisoEmbarque.Presenter
                                 break;
                             }
                         }
+                    }
+                    if (string.IsNullOrWhiteSpace(validacion) && cantidades.Count != int.Parse(numRows))
+                    {
+                        validacion = "El número de cantidades no coincide con el número de renglones para dividir";
+                    }
+                    else if (string.IsNullOrWhiteSpace(validacion) && cantidades.Sum(int.Parse) != total)
+                    {
+                        validacion = $"La suma de las cantidades debe ser {total}";
                     }
                 }
             }

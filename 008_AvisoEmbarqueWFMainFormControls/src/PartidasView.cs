@@ -28,6 +28,7 @@ namespace AvisoEmbarque_WF.MainFormControls
         public event EventHandler<PartidasArgs> GetModelPartidas;
 
         private ContextMenuStrip contextMenu = new ContextMenuStrip();
+        private ToolTip toolTipError = new ToolTip();
 
 
         public PartidasView()
@@ -253,7 +254,7 @@ namespace AvisoEmbarque_WF.MainFormControls
         }
         private void DeleteFromAtuocomplete(Partida partidaToDelete)
         {
-            IEnumerable<Partida> currentPartidas = GetAllPartidas();
+            IEnumerable<Partida> currentPartidas = getPartidasFromModel();
             //Quitar el sku si ya no existe en las partidas actualizadas
             var ocurrenciaSku = currentPartidas.Where(p => p.Sku.Equals(partidaToDelete.Sku)).ToList();
             var ocurrenciaTienda = currentPartidas.Where(p => p.LugarTienda.Equals(partidaToDelete.LugarTienda)).ToList();
@@ -363,7 +364,7 @@ namespace AvisoEmbarque_WF.MainFormControls
             if (e.Button == MouseButtons.Right)
             {
                 DataGridView.HitTestInfo hit = this.DataGridViewPartidas.HitTest(e.X, e.Y);
-                if (hit.RowIndex > -1)  //Selected the proper cell
+                if (hit.RowIndex > -1 && hit.ColumnIndex > -1)  //Selected the proper cell
                 {
                     // Right-clicking changes the selection only when a single cell is selected, so
                     // a multi-cell selection survives for the context menu.
@@ -713,8 +714,8 @@ namespace AvisoEmbarque_WF.MainFormControls
         }
         public void ShowTooltipError(string errorMessage, int row, int column)
         {
-            // Every call creates a new ToolTip, shown for 3000 ms on the current editing control.
-            ToolTip t = new ToolTip();
+            // One ToolTip serves every call, shown for 3000 ms on the current editing control.
+            ToolTip t = toolTipError;
             t.SetToolTip(_dataGridViewTextBoxEditingControl, errorMessage);
             t.Show(errorMessage, _dataGridViewTextBoxEditingControl, 3000);
         }
@@ -942,8 +943,8 @@ namespace AvisoEmbarque_WF.MainFormControls
             List<int> rowIndexes = getSelectedRowIndex();
             if (rowIndexes.Count > 0)
             {
-                // Each index is looked up again after earlier deletes may have shifted the rows.
-                foreach (int i in rowIndexes)
+                // The rows go from the bottom up, so that a delete never shifts a row still to go.
+                foreach (int i in rowIndexes.OrderByDescending(r => r))
                 {
                     this.DeletePartidaAt(i);
                 }

@@ -98,6 +98,12 @@ namespace AvisoEmbarque.Tests
                 .Invoke(control, new object[] { new KeyEventArgs(tecla) });
         }
 
+        public static void Clic(Control control, MouseButtons boton, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(boton, 1, x, y, 0) });
+        }
+
         /// <summary>
         /// Types one character in control; false when the control refuses it.
         /// </summary>

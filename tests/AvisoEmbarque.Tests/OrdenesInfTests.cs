@@ -31,6 +31,7 @@ namespace AvisoEmbarque.Tests
             archivo2 = Path.Combine(carpeta, "ordenes2.inf");
             File.WriteAllLines(archivo1, new[]
             {
+                Linea("11001", "0001", lejos, "0001-0101", "121212", 1),
                 Linea("1001", "0001", lejos, "0001-0101", "111111", 10),
                 Linea("1001", "0001", lejos, "0001-0101", "222222", 5),
                 Linea("1002", "0001", lejos, "0001-0101", "333333", 8),
@@ -74,7 +75,7 @@ namespace AvisoEmbarque.Tests
                 Usuario.ResponderArchivo("\"" + archivo1 + "\" \"" + archivo2 + "\"", () =>
                     Usuario.AlAbrir<FormAddOrdenes>(dialogo =>
                     {
-                        Assert.Equal(7, Usuario.Control<ListBox>(dialogo, "LBoxOrdenesOrigen").Items.Count);
+                        Assert.Equal(8, Usuario.Control<ListBox>(dialogo, "LBoxOrdenesOrigen").Items.Count);
                         elegidas.AddRange(Elegir(dialogo, "1001 - 0001", "1002 - 0001"));
                         Usuario.Control<Button>(dialogo, "btnAceptar").PerformClick();
                     }, () => Usuario.Control<Button>(app.Ventana, "buttonAbrir").PerformClick()));

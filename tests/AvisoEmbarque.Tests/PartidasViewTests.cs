@@ -122,9 +122,16 @@ namespace AvisoEmbarque.Tests
             Menu("Suprimir celda", 2, "Cantidad");
             Assert.Equal("9", total.Text);
 
+            grid.CurrentCell = grid.Rows[1].Cells["Sku"];
+            var encabezado = grid.GetRowDisplayRectangle(1, false);
+            Usuario.Clic(grid, MouseButtons.Right, encabezado.X + 2, encabezado.Y + 2);
             Menu("Eliminar renglones", 0, "Sku");
             Assert.Equal(new[] { "222222", "111112" }, Columna("Sku"));
             Assert.Equal("5", total.Text);
+            grid.SelectAll();
+            view.DeleteSelectedPartida();
+            Assert.Empty(grid.Rows);
+            Assert.Equal("0", total.Text);
         }
 
         [Fact]

@@ -42,9 +42,11 @@ namespace AvisoEmbarque.Tests
         [Theory]
         [InlineData("", "en blanco, cantidad no. 2")]
         [InlineData("0", "menor a 1, cantidad no. 2")]
-        public void RechazaCantidadesEnBlancoOCero(string segunda, string mensaje)
+        [InlineData("5", "La suma de las cantidades debe ser 10")]
+        [InlineData("7", "no coincide con el número de renglones", "3")]
+        public void RechazaCantidadesEnBlancoCeroOQueNoSumanLaPartida(string segunda, string mensaje, string renglones = "2")
         {
-            vista.Acepta(new SplitPartidas_EndToSplitArgs { PartidaToSplit = partida, Cantidades = new List<string> { "3", segunda }, NumberOfRows = "2" });
+            vista.Acepta(new SplitPartidas_EndToSplitArgs { PartidaToSplit = partida, Cantidades = new List<string> { "3", segunda }, NumberOfRows = renglones });
             Assert.False(presenter.Aceptar());
             Assert.False(vista.Cerrada);
             Assert.Contains(mensaje, errores.Mensajes[0]);

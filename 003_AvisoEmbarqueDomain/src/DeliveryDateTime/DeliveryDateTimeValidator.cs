@@ -230,8 +230,8 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
                 else if (DateTime.Compare(DeliveryDate.Value.Date, now.Value.Date) == 0)
                 {
                     // Rounds up to the next whole hour. Example: 09:20 gives 10, so 10:00 through
-                    // 15:00; 09:00 gives 9; before 07:00 it starts at 7.
-                    firstHourOption = now.Value.Hour < MIN_HOUR ? MIN_HOUR : ((now.Value.Hour) + ((now.Value.Minute) == 0 ? 0 : 1));
+                    // 15:00; 09:00:00 gives 9 and 09:00:30 gives 10; before 07:00 it starts at 7.
+                    firstHourOption = now.Value.Hour < MIN_HOUR ? MIN_HOUR : ((now.Value.Hour) + ((now.Value.TimeOfDay.Ticks % TimeSpan.TicksPerHour) == 0 ? 0 : 1));
                 }
                 else
                 {

@@ -23,8 +23,14 @@ namespace AvisoEmbarque.Domain.EventAggregator
             // Procura si existe la llave para el tipo enviado
             if (subscriptions.TryGetValue(typeof(T), out var value))
             {
-                // Si existe itera todos sus valores para enviar el mensaje
-                foreach (object item in value.ToArray())
+                // Si existe itera todos sus valores para enviar el mensaje; la copia se toma bajo el
+                // mismo candado que Subscribe y Unsubscribe
+                object[] items;
+                lock (value)
+                {
+                    items = value.ToArray();
+                }
+                foreach (object item in items)
                 {
                     ((Action<T>)item).Invoke(message);
                 }
