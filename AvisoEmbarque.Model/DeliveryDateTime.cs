@@ -17,7 +17,7 @@ namespace AvisoEmbarque.Model
         private DateTime? _maximumDate;
 
         public DateTime? DeliveryDate { get { return _deliveryDate; } set { _deliveryDate = value; } }
-        public DateTime? DeliverTime { get { return _deliveryTime; } set { _deliveryTime = value; } }
+        public DateTime? DeliveryTime { get { return _deliveryTime; } set { _deliveryTime = value; } }
         public DateTime? MinDate { get { return _minimumDate; } set { _minimumDate = value; } }
         public DateTime? MaxDate { get { return _maximumDate; } set { _maximumDate = value; } }
 

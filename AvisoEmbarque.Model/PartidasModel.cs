@@ -27,8 +27,7 @@ namespace AvisoEmbarque.Model
 
         public Partida GetPartidaById(int id)
         {
-            var partida = Partidas.Where(p => p.Id == id).FirstOrDefault();
-            return partida;
+            return Partidas.Where(p => p.Id == id).FirstOrDefault();
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace AvisoEmbarque.Model
         /// <returns>An empty string if the value is valid, otherwise the error message</returns>
         private string ValidateContenedor(string newValue, Partida partida, List<Partida> partidas)
         {
-            string result = string.Empty;
-            result = ValidateContainerFormat(newValue);
+            string result = ValidateContainerFormat(newValue);
             if (!string.IsNullOrWhiteSpace(result))
             {
                 return result;
@@ -94,12 +93,10 @@ namespace AvisoEmbarque.Model
 
         public string GetFirstColumnFromExcel(string excelRow)
         {
-            string result = string.Empty;
             // Tab splitting matches rows pasted from a spreadsheet; a row with no tab returns the
             // whole text.
             string[] columns = excelRow.Split('\t');
-            result = columns[0];
-            return result;
+            return columns[0];
         }
 
 
@@ -156,11 +153,10 @@ namespace AvisoEmbarque.Model
         private string ValidateContainerFirstLetter(string contenedor)
         {
             string result = string.Empty;
-            List<Contenedor> contenedoresComienzanPrefijo = Contenedores;
-            string contenedorLetters = string.Join(", ", contenedoresComienzanPrefijo.Select(c => c.Inicial).ToArray());
+            string contenedorLetters = string.Join(", ", Contenedores.Select(c => c.Inicial).ToArray());
             // Exactly one catalog entry must match the first letter; a duplicate prefix in the
             // catalog rejects every container with that letter.
-            List<Contenedor> contenedoresComienzan = contenedoresComienzanPrefijo.Where(c => c.Inicial.Equals(contenedor.Substring(0, 1))).ToList();
+            List<Contenedor> contenedoresComienzan = Contenedores.Where(c => c.Inicial.Equals(contenedor.Substring(0, 1))).ToList();
             if (!(contenedoresComienzan.Count() == 1))
             {
                 result = "\nEl contenedor debe comenzar con " + contenedorLetters;
@@ -223,7 +219,6 @@ namespace AvisoEmbarque.Model
         public string FixPartidaEdit(string newValue, string columnName)
         {
             string editedValue = newValue;
-            editedValue = newValue;
             switch (columnName)
             {
                 case "Cantidad":
@@ -249,8 +244,7 @@ namespace AvisoEmbarque.Model
 
         private string FixContenedor(string newValue)
         {
-            string returnValue = newValue;
-            returnValue = newValue.ToUpper();
+            string returnValue = newValue.ToUpper();
             // Cuts to 9 characters, one letter plus eight digits; 8-character input is left as is.
             if (returnValue.Length > 8)
             {

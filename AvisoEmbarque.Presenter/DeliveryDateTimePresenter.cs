@@ -71,7 +71,7 @@ namespace AvisoEmbarque.Presenter
         {
             DeliveryDateTime.DeliveryDate = null;
             deliveryDateTimeView.DeliveryDate = null;
-            DeliveryDateTime.DeliverTime = null;
+            DeliveryDateTime.DeliveryTime = null;
             deliveryDateTimeView.DeliveryTime = null;
             deliveryDateTimeView.DeliveryHours = null;
         }
@@ -96,7 +96,7 @@ namespace AvisoEmbarque.Presenter
                 // returned.
                 if (string.IsNullOrEmpty(deliveryDateError))
                 {
-                    valid = deliveryDateTimeValidator.validateDeliveryTime(DeliveryDateTime.DeliveryDate, dueDay, now, DeliveryDateTime.DeliverTime);
+                    valid = deliveryDateTimeValidator.validateDeliveryTime(DeliveryDateTime.DeliveryDate, dueDay, now, DeliveryDateTime.DeliveryTime);
                 }
                 else
                 {
@@ -146,10 +146,9 @@ namespace AvisoEmbarque.Presenter
             deliveryDateTimeView.DeliveryHours = deliveryDateTimeValidator.getValidDeliveryTime(DeliveryDateTime.DeliveryDate, dueDate, now)?.ToList();
             deliveryDateTimeView.DeliveryDate = DeliveryDateTime.DeliveryDate;
 
-            var hoy = deliveryDateTimeView.DeliveryDate;
             // The picker range is narrowed only when a date was proposed; otherwise it stays at
             // the widest range the DateTimePicker accepts.
-            if (hoy != null)
+            if (deliveryDateTimeView.DeliveryDate != null)
             {
                 // Relies on dueDay and now having values here, which holds because a proposed date
                 // exists only when both were present.
@@ -172,7 +171,7 @@ namespace AvisoEmbarque.Presenter
             // check is repeated when the file is created.
             var deliveryTime = deliveryDateTimeValidator.validateDeliveryTime(DeliveryDateTime.DeliveryDate, dueDay, today.Value, e.DeliveryTime);
 
-            DeliveryDateTime.DeliverTime = e.DeliveryTime;
+            DeliveryDateTime.DeliveryTime = e.DeliveryTime;
         }
 
         public void UpdateDeliveryHours(object sender, DeliveryDateTimeArgs e)
@@ -201,7 +200,7 @@ namespace AvisoEmbarque.Presenter
                 {
                     #region Corrección de la fecha de entrega en caso de error
 
-                    DateTime? closerAvaliableDate = null;
+                    DateTime? closerAvailableDate = null;
                     var preventNextError = false;
                     // When the 1st of a month fails, the search starts from the 2nd and no message
                     // is shown; if that finds nothing, the search runs again from the picked date.
@@ -209,14 +208,14 @@ namespace AvisoEmbarque.Presenter
                     {
                         //Cuando se selecciona el primer día del mes se le suma 1 día,
                         //de ahí se busca la fecha válida y no se muestra un mensaje
-                        closerAvaliableDate = deliveryDateTimeValidator.getCloserDeliveryDate((e.DeliveryDate.Value.AddDays(1)), dueDay.Value, today.Value);
+                        closerAvailableDate = deliveryDateTimeValidator.getCloserDeliveryDate(e.DeliveryDate.Value.AddDays(1), dueDay.Value, today.Value);
                         preventNextError = true;
                     }
-                    closerAvaliableDate = closerAvaliableDate ?? deliveryDateTimeValidator.getCloserDeliveryDate((e.DeliveryDate), dueDay.Value, today.Value);
+                    closerAvailableDate = closerAvailableDate ?? deliveryDateTimeValidator.getCloserDeliveryDate(e.DeliveryDate, dueDay.Value, today.Value);
 
                     if (!preventNextError)
                     {
-                        if (closerAvaliableDate != null)
+                        if (closerAvailableDate != null)
                         {
                             ShowErrorMessage("", deliveryDateError);
                         }
@@ -229,7 +228,7 @@ namespace AvisoEmbarque.Presenter
                     #endregion
                     // Writes back the corrected date, or null when nothing valid remains, and the
                     // view is updated to match.
-                    DeliveryDateTime.DeliveryDate = closerAvaliableDate;
+                    DeliveryDateTime.DeliveryDate = closerAvailableDate;
                 }
             }
             deliveryDateTimeView.DeliveryDate = DeliveryDateTime.DeliveryDate;

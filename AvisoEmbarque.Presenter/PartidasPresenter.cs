@@ -51,15 +51,15 @@ namespace AvisoEmbarque.Presenter
             // ignored.
             if (e.ColumnName.Equals("Contenedor"))
             {
-                int contChanceErr = 0;
+                int contChangeErr = 0;
 
                 // The three paste lists are read by the same index, so they must have equal
                 // lengths and the same order.
-                for (var i = 0; i < e.IdsOfPartidasToPay.Count(); i++)
+                for (var i = 0; i < e.IdsOfPartidasToPaste.Count(); i++)
                 {
-                    var partida = GetPartidaById(e.IdsOfPartidasToPay[i]);
+                    var partida = GetPartidaById(e.IdsOfPartidasToPaste[i]);
                     var newValue = PartidasValidator.GetFirstColumnFromExcel(e.StringsToPaste[i]);
-                    var colPartidaIndex = e.RowsIndexToPaste[i];
+                    var rowPartidaIndex = e.RowsIndexToPaste[i];
 
                     var val = new ValidatePartidaArgs
                     {
@@ -67,17 +67,17 @@ namespace AvisoEmbarque.Presenter
                         ColNumber = 10,
                         NewValue = newValue,
                         PartidaToValidate = partida,
-                        RowNumber = colPartidaIndex
+                        RowNumber = rowPartidaIndex
                     };
                     ValidatePartidaChange(sender, val);
                     if (!val.Cancel)
                         partida.Contenedor = newValue;
                     else
                     {
-                        contChanceErr++;
+                        contChangeErr++;
                         // Pasting stops at the tenth rejected value; rows already accepted keep
                         // their new container.
-                        if (contChanceErr >= 10)
+                        if (contChangeErr >= 10)
                         {
                             ShowErrorMessage("Error al pegar", "Se encontraron más de 10 errores. Se detendrá el proceso de pegado de los contenedores restantes. Favor de validar su información.");
                             break;
@@ -106,7 +106,7 @@ namespace AvisoEmbarque.Presenter
             {
                 var error = PartidasValidator.IsPartidaSplittable(
                     e.PartidaToSplit,
-                    e.NumberOrRows
+                    e.NumberOfRows
                 );
                 if (!string.IsNullOrWhiteSpace(error))
                 {
@@ -114,8 +114,8 @@ namespace AvisoEmbarque.Presenter
                 }
                 else
                 {
-                    var separarView = e.NumberOrRows != null
-                                        ? PartidasView.getSepararNView(e.PartidaToSplit, e.NumberOrRows.Value)
+                    var separarView = e.NumberOfRows != null
+                                        ? PartidasView.getSepararNView(e.PartidaToSplit, e.NumberOfRows.Value)
                                         : PartidasView.getSepararMultiView(e.PartidaToSplit);
 
                     var separarPresenter = new SepararMultiPresenter(errorMessageView, separarView);
@@ -159,8 +159,7 @@ namespace AvisoEmbarque.Presenter
         {
             // The value is normalised first and written back to the editor, so the colour check
             // tests the corrected text.
-            var newValue = PartidasValidator.FixPartidaEdit(e.NewValue, e.ColumnName);
-            e.NewValue = newValue;
+            e.NewValue = PartidasValidator.FixPartidaEdit(e.NewValue, e.ColumnName);
             var error = PartidasValidator.IsPartidaValid(e.partida, e.ColumnName, e.NewValue, model.Partidas.ToList());
             if (!string.IsNullOrEmpty(error))
             {

@@ -80,11 +80,10 @@ namespace AvisoEmbarque_WF.MainFormControls
         private void EditingControl_KeyPress(object sender, KeyPressEventArgs e)
         {
 
-            // The variable is named as a row index but holds the column index. The digit filter
-            // applies only to the Cantidad column.
-            int rowIndexNumb = DataGridViewPartidas.CurrentCell.ColumnIndex;
+            // The digit filter applies only to the Cantidad column.
+            int colNumb = DataGridViewPartidas.CurrentCell.ColumnIndex;
 
-            if (DataGridViewPartidas.Columns[rowIndexNumb].Name.Equals("Cantidad"))
+            if (DataGridViewPartidas.Columns[colNumb].Name.Equals("Cantidad"))
             {
                 // Control characters such as Backspace stay allowed so the user can still delete.
                 // Every other non-digit key is swallowed.
@@ -215,8 +214,7 @@ namespace AvisoEmbarque_WF.MainFormControls
         }
         public List<int> SepararPartida(Partida partida)
         {
-            List<int> posica = new List<int>();
-            return posica;
+            return new List<int>();
         }
         public void BindData(BindingListView<Partida> ds)
         {
@@ -228,12 +226,12 @@ namespace AvisoEmbarque_WF.MainFormControls
         public void DeletePartidaAt(int position)
         {
             Partida partidaToDelete = GetPartidaFromRow(position);
-            DeleteFromAtuocomplete(partidaToDelete);
+            DeleteFromAutocomplete(partidaToDelete);
 
-            List<Partida> partidasToDeelte = new List<Partida>();
-            partidasToDeelte.Add(partidaToDelete);
+            List<Partida> partidasToDelete = new List<Partida>();
+            partidasToDelete.Add(partidaToDelete);
             PartidasArgs args = new PartidasArgs();
-            args.Partidas = partidasToDeelte;
+            args.Partidas = partidasToDelete;
 
             if (DeletePartida != null)
             {
@@ -242,17 +240,17 @@ namespace AvisoEmbarque_WF.MainFormControls
         }
         public void DeletePartidaFromModel(Partida partida)
         {
-            List<Partida> partidasToDeelte = new List<Partida>();
-            partidasToDeelte.Add(partida);
+            List<Partida> partidasToDelete = new List<Partida>();
+            partidasToDelete.Add(partida);
             PartidasArgs args = new PartidasArgs();
-            args.Partidas = partidasToDeelte;
+            args.Partidas = partidasToDelete;
 
             if (DeletePartida != null)
             {
                 DeletePartida(this, args);
             }
         }
-        private void DeleteFromAtuocomplete(Partida partidaToDelete)
+        private void DeleteFromAutocomplete(Partida partidaToDelete)
         {
             IEnumerable<Partida> currentPartidas = getPartidasFromModel();
             //Quitar el sku si ya no existe en las partidas actualizadas
@@ -434,7 +432,7 @@ namespace AvisoEmbarque_WF.MainFormControls
             new ToolStripItem[] { mnuSplit2, mnuSplit3, mnuSplit4, mnuSplit5, mnuSplit10, mnuSplitMulti });
 
 
-            //Mapeo del eventHanfler
+            //Mapeo del eventHandler
             mnuCopy.Click += mnuCopy_Click;
             mnuCut.Click += mnuCut_Click;
             mnuPaste.Click += mnuPaste_Click;
@@ -608,7 +606,7 @@ namespace AvisoEmbarque_WF.MainFormControls
                         PasteInGridEvent args = new PasteInGridEvent()
                         {
                             ColumnName = DataGridViewPartidas.Columns[colIndex.Min()].Name,
-                            IdsOfPartidasToPay = aux[0],
+                            IdsOfPartidasToPaste = aux[0],
                             RowsIndexToPaste = aux[1],
                             StringsToPaste = lines
                         };
@@ -704,7 +702,7 @@ namespace AvisoEmbarque_WF.MainFormControls
             SplitPartidas_StartToSplitArgs args = new SplitPartidas_StartToSplitArgs()
             {
                 PartidaToSplit = partidaToSplit,
-                NumberOrRows = numOfRows
+                NumberOfRows = numOfRows
             };
 
             if (SplitPartidaEvnt != null)
@@ -715,9 +713,8 @@ namespace AvisoEmbarque_WF.MainFormControls
         public void ShowTooltipError(string errorMessage, int row, int column)
         {
             // One ToolTip serves every call, shown for 3000 ms on the current editing control.
-            ToolTip t = toolTipError;
-            t.SetToolTip(_dataGridViewTextBoxEditingControl, errorMessage);
-            t.Show(errorMessage, _dataGridViewTextBoxEditingControl, 3000);
+            toolTipError.SetToolTip(_dataGridViewTextBoxEditingControl, errorMessage);
+            toolTipError.Show(errorMessage, _dataGridViewTextBoxEditingControl, 3000);
         }
         public void changeCellColor(int col, int row, Color color)
         {

@@ -6,7 +6,7 @@ namespace AvisoEmbarque.Domain.Events
     public class PasteInGridEvent : System.EventArgs
     {
         public string[] StringsToPaste { get; set; }
-        public int[] IdsOfPartidasToPay { get; set; }
+        public int[] IdsOfPartidasToPaste { get; set; }
         public int[] RowsIndexToPaste { get; set; }
         public string ColumnName { get; set; }
     }

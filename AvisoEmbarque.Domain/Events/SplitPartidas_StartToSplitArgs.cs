@@ -3,11 +3,11 @@ using System;
 namespace AvisoEmbarque.Domain.Events
 {
     /// <summary>
-    /// Starts a split; NumberOrRows is null when no row count is given.
+    /// Starts a split; NumberOfRows is null when no row count is given.
     /// </summary>
     public class SplitPartidas_StartToSplitArgs : EventArgs
     {
         public Partida PartidaToSplit { get; set; }
-        public int? NumberOrRows { get; set; }
+        public int? NumberOfRows { get; set; }
     }
 }
