@@ -16,7 +16,7 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         /// Returns null when no date is desired or the due date has passed; otherwise returns the
         /// nearest valid date on either side of the desired one.
         /// </summary>
-        public System.Nullable<System.DateTime> getCloserDeliveryDate(System.Nullable<System.DateTime> desiredDate, System.DateTime dueDate, System.DateTime now)
+        public DateTime? getCloserDeliveryDate(DateTime? desiredDate, DateTime dueDate, DateTime now)
         {
             if (desiredDate == null) return null;
             if (DateTime.Compare(dueDate, now) < 0) return null;
@@ -75,11 +75,11 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
             }
             // .Days truncates toward zero, so differences under 24 hours count as 0.
             int diffDate1 = Math.Abs((desiredDate - date1).Days);
-            int diffDates2 = Math.Abs((desiredDate - date2).Days);
+            int diffDate2 = Math.Abs((desiredDate - date2).Days);
 
 
             DateTime selectedDate;
-            if (diffDates2 < diffDate1)
+            if (diffDate2 < diffDate1)
                 selectedDate = date2;
             else
                 selectedDate = date1;
@@ -90,30 +90,29 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         /// Walks forward a day at a time from the desired date, or from now if that is later, up to
         /// the due date, and stops at the first date that passes IsDeliveryDateValid.
         /// </summary>
-        private DateTime? getCloserInTheFutureDeliveryDate(DateTime desiredDate, DateTime dueDate, DateTime today)
+        private DateTime? getCloserInTheFutureDeliveryDate(DateTime desiredDate, DateTime dueDate, DateTime now)
         {
             DateTime validatedDesiredDate = GetDateWithZeroHours(desiredDate);
             DateTime validateDueDate = GetDateWithZeroHours(dueDate);
-            DateTime now = today;
-            DateTime? resultADate = null;
+            DateTime? resultDate = null;
 
             if (DateTime.Compare(validateDueDate, now.Date) < 0 || DateTime.Compare(validateDueDate, validatedDesiredDate) < 0)
-                return resultADate?.Date;
-            resultADate = validatedDesiredDate;
+                return resultDate?.Date;
+            resultDate = validatedDesiredDate;
 
             if (DateTime.Compare(validatedDesiredDate, now) < 0)
             {
-                resultADate = now;
+                resultDate = now;
             }
-            while (!(DateTime.Compare(resultADate.Value, validateDueDate) > 0))
+            while (!(DateTime.Compare(resultDate.Value, validateDueDate) > 0))
             {
-                if (String.IsNullOrEmpty(IsDeliveryDateValid(resultADate.Value, validateDueDate, now))
+                if (String.IsNullOrEmpty(IsDeliveryDateValid(resultDate.Value, validateDueDate, now))
                     )
                 {
-                    return resultADate?.Date;
+                    return resultDate?.Date;
                 }
 
-                resultADate = resultADate.Value.AddDays(1.0);
+                resultDate = resultDate.Value.AddDays(1.0);
             }
             return null;
         }
@@ -122,30 +121,29 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         /// Walks backward from the desired date, capped at the due date, while that day's 15:00 is
         /// not yet past now.
         /// </summary>
-        private DateTime? getCloserInThePastDeliveryDate(DateTime desiredDate, DateTime dueDate, DateTime today)
+        private DateTime? getCloserInThePastDeliveryDate(DateTime desiredDate, DateTime dueDate, DateTime now)
         {
             DateTime validatedDesiredDate = GetDateWithZeroHours(desiredDate);
             DateTime validateDueDate = GetDateWithZeroHours(dueDate);
-            DateTime now = today;
-            DateTime? resultADate = null;
+            DateTime? resultDate = null;
 
             if (DateTime.Compare(validateDueDate, now.Date) < 0 || DateTime.Compare(validatedDesiredDate, now.Date) < 0)
                 return null;
-            resultADate = validatedDesiredDate;
+            resultDate = validatedDesiredDate;
 
             if (DateTime.Compare(validatedDesiredDate, validateDueDate) > 0)
             {
-                resultADate = validateDueDate;
+                resultDate = validateDueDate;
             }
             // Example: at 16:00 today, today+15h has passed, so today is no longer tried.
-            while (!(DateTime.Compare(resultADate.Value.AddHours(MAX_HOUR), now) < 0))
+            while (!(DateTime.Compare(resultDate.Value.AddHours(MAX_HOUR), now) < 0))
             {
-                if (String.IsNullOrEmpty(IsDeliveryDateValid(resultADate.Value, validateDueDate, now)))
+                if (String.IsNullOrEmpty(IsDeliveryDateValid(resultDate.Value, validateDueDate, now)))
                 {
-                    return resultADate;
+                    return resultDate;
                 }
 
-                resultADate = resultADate.Value.AddDays(-1.0);
+                resultDate = resultDate.Value.AddDays(-1.0);
             }
             return null;
         }
@@ -213,25 +211,25 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         /// Returns hours formatted "HH:00". A past date yields an empty list because the start hour
         /// becomes 16. An invalid date also gives an empty list, while a null input gives null.
         /// </summary>
-        public IEnumerable<String> getValidDeliveryTime(DateTime? DeliveryDate, DateTime? dueDate, DateTime? now)
+        public IEnumerable<String> getValidDeliveryTime(DateTime? deliveryDate, DateTime? dueDate, DateTime? now)
         {
             List<String> optionsTime = new List<String>();
-            if (DeliveryDate == null || dueDate == null || now == null)
+            if (deliveryDate == null || dueDate == null || now == null)
             {
                 return null;
             }
-            if (string.IsNullOrEmpty(IsDeliveryDateValid((DateTime)DeliveryDate, (DateTime)dueDate, (DateTime)now)))
+            if (string.IsNullOrEmpty(IsDeliveryDateValid(deliveryDate.Value, dueDate.Value, now.Value)))
             {
                 int firstHourOption;
-                if (DateTime.Compare(DeliveryDate.Value.Date, now.Value.Date) < 0)
+                if (DateTime.Compare(deliveryDate.Value.Date, now.Value.Date) < 0)
                 {
                     firstHourOption = MAX_HOUR + 1;
                 }
-                else if (DateTime.Compare(DeliveryDate.Value.Date, now.Value.Date) == 0)
+                else if (DateTime.Compare(deliveryDate.Value.Date, now.Value.Date) == 0)
                 {
                     // Rounds up to the next whole hour. Example: 09:20 gives 10, so 10:00 through
                     // 15:00; 09:00:00 gives 9 and 09:00:30 gives 10; before 07:00 it starts at 7.
-                    firstHourOption = now.Value.Hour < MIN_HOUR ? MIN_HOUR : ((now.Value.Hour) + ((now.Value.TimeOfDay.Ticks % TimeSpan.TicksPerHour) == 0 ? 0 : 1));
+                    firstHourOption = now.Value.Hour < MIN_HOUR ? MIN_HOUR : now.Value.Hour + (now.Value.TimeOfDay.Ticks % TimeSpan.TicksPerHour == 0 ? 0 : 1);
                 }
                 else
                 {
@@ -294,26 +292,26 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         public string SoonInvalidWarningMessage(DateTime dueDate, DateTime todayDate)
         {
             string warningMessage = null;
-            DateTime? closestADate = getCloserInThePastDeliveryDate(dueDate, dueDate, todayDate);
-            DateTime? closestADateBack = null;
-            if (closestADate.HasValue)
-                closestADateBack = getCloserInThePastDeliveryDate(closestADate.Value.AddDays(-1.0), dueDate, todayDate);
+            DateTime? closestDate = getCloserInThePastDeliveryDate(dueDate, dueDate, todayDate);
+            DateTime? closestDateBack = null;
+            if (closestDate.HasValue)
+                closestDateBack = getCloserInThePastDeliveryDate(closestDate.Value.AddDays(-1.0), dueDate, todayDate);
 
 
-            if (closestADate.HasValue)
+            if (closestDate.HasValue)
             {
-                if (DateTime.Compare(closestADate.Value.Date, todayDate.Date) == 0)
+                if (DateTime.Compare(closestDate.Value.Date, todayDate.Date) == 0)
                 {
                     warningMessage = $"Solo tienes hasta el día de hoy a las {MAX_HOUR:00}:00 hrs para realizar tu ASN";
                 }
                 else
                 {
                     CultureInfo currentCulture = CultureInfo.CurrentCulture;
-                    string day = currentCulture.DateTimeFormat.GetDayName(closestADate.Value.DayOfWeek);
-                    if (closestADateBack.HasValue)
+                    string day = currentCulture.DateTimeFormat.GetDayName(closestDate.Value.DayOfWeek);
+                    if (closestDateBack.HasValue)
                     {
 
-                        if (DateTime.Compare(closestADateBack.Value.Date, todayDate.Date) == 0)
+                        if (DateTime.Compare(closestDateBack.Value.Date, todayDate.Date) == 0)
                             warningMessage = "Solo tienes hasta el " + day + $" a las {MAX_HOUR:00}:00 hrs para realizar tu ASN";
                     }
                     else

@@ -11,7 +11,7 @@ namespace AvisoEmbarque.Domain.DeliveryDateTime
         DateTime? getCloserDeliveryDate(DateTime? desiredDate, DateTime dueDate, DateTime now);
         String IsDeliveryDateValid(DateTime dateToValidate, DateTime dueDate, DateTime todayDate);
         String SoonInvalidWarningMessage(DateTime dueDate, DateTime todayDate);
-        IEnumerable<String> getValidDeliveryTime(DateTime? DeliveryDate, DateTime? dueDate, DateTime? now);
+        IEnumerable<String> getValidDeliveryTime(DateTime? deliveryDate, DateTime? dueDate, DateTime? now);
         string validateDeliveryTime(DateTime? deliveryDate, DateTime? dueDate, DateTime now, DateTime? deliveryHour);
     }
 }
