@@ -490,17 +490,15 @@ namespace AvisoEmbarque.Core
                         ordenCompra.Header.FechaEmbarque.ToString("yyyyMMdd"),
                         fechaEntrega.ToString("yyyMMdd"),
                         horaEntrega.ToString("HHmm"),
-                        LimitarTamaño(sesion.DatosGenerales.NumProveedor.ToString().PadRight(10, ' '), 10),
+                        LimitarTamaño(sesion.DatosGenerales.NumProveedor.PadRight(10, ' '), 10),
                         rfcLengthAdjust(sesion.DatosGenerales.Rfc),
-                        LimitarTamaño(ordenCompra.Header.OrdenCompra.ToString().PadLeft(9, ' '), 9),
+                        LimitarTamaño(ordenCompra.Header.OrdenCompra.PadLeft(9, ' '), 9),
                         LimitarTamaño(ordenCompra.Header.FacturaRemision.PadRight(13, ' '), 13),
                         Convert.ToDouble(ordenCompra.Header.ImporteTotal).ToString("000000000.00").Replace(".", ""),
                         LimitarTamaño(ordenCompra.Header.Depto.PadLeft(4, '0'), 4)
                         )
                     );
                 String contenedorAnterior = "";
-
-                List<String> auxListPartida = ordenCompra.Partidas.Select(x => x.Contenedor).Distinct().ToList();
 
                 // Sorting by container groups each container's items together, so one CN line is
                 // emitted per container run; items with an empty container sort first and get no
@@ -559,9 +557,7 @@ namespace AvisoEmbarque.Core
                 archivo.Append("\r\n");
             }
             // 6.) Se retorna el archivo el cuál es un objeto que contiene todo el contenido del archivo que se guardará después.
-            String archivoResultado = archivo.ToString();
-
-            return archivoResultado;
+            return archivo.ToString();
         }
         /**
          * Realiza la correccion del RFC cuando la primera particion separada por guiones
@@ -610,10 +606,10 @@ namespace AvisoEmbarque.Core
 
         public void guardarArchivoSalida(String archivo, String filePath)
         {
-            byte[] fileByte1 = UTF8Encoding.UTF8.GetBytes(archivo);
+            byte[] fileBytes = UTF8Encoding.UTF8.GetBytes(archivo);
             // Written as windows-1252 with no byte-order mark; characters outside that code page
             // are replaced during conversion.
-            byte[] converted = Encoding.Convert(Encoding.UTF8, Encoding.GetEncoding("windows-1252"), fileByte1);
+            byte[] converted = Encoding.Convert(Encoding.UTF8, Encoding.GetEncoding("windows-1252"), fileBytes);
             File.WriteAllBytes(filePath, converted);
         }
 

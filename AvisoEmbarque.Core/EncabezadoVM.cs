@@ -118,7 +118,7 @@ namespace AvisoEmbarque.Core
                 + TipoMov.PadLeft(10) + "|"
                 + NumEmbarque.PadLeft(5) + "|"
                 + FacturaRemision.PadLeft(5) + "|"
-                + ImporteTotal.ToString().PadLeft(5) + "|"
+                + ImporteTotal.PadLeft(5) + "|"
                 + Depto.PadLeft(5) + "|"
                 + FechaEmbarque.ToShortDateString().PadLeft(10) + "|"
                 + FechaCancelacion.ToShortDateString().PadLeft(10)
@@ -132,7 +132,7 @@ namespace AvisoEmbarque.Core
                 + TipoMov.PadLeft(10) + "|"
                 + NumEmbarque.PadLeft(5) + "|"
                 + FacturaRemision.PadLeft(5) + "|"
-                + ImporteTotal.ToString().PadLeft(5) + "|"
+                + ImporteTotal.PadLeft(5) + "|"
                 + Depto.PadLeft(5) + "|"
                 + FechaEmbarque.ToShortDateString().PadLeft(10) + "|"
                 + FechaCancelacion.ToShortDateString().PadLeft(10);

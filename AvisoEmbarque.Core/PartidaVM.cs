@@ -119,7 +119,7 @@ namespace AvisoEmbarque.Core
             // Any null text field throws; padding does not cut long values.
             Console.WriteLine(
 
-                NoOrdencompra.ToString().PadLeft(10) + "|"
+                NoOrdencompra.PadLeft(10) + "|"
                 + LugarTienda.PadLeft(14) + "|"
                 + Sku.PadLeft(10) + "|"
                 + Modelo.PadLeft(10) + "|"
@@ -135,7 +135,7 @@ namespace AvisoEmbarque.Core
         public String getPartidaString()
         {
             var str =
-                NoOrdencompra.ToString().PadLeft(10) + "|"
+                NoOrdencompra.PadLeft(10) + "|"
                 + LugarTienda.PadLeft(14) + "|"
                 + Sku.PadLeft(10) + "|"
                 + Modelo.PadLeft(10) + "|"

@@ -137,9 +137,8 @@ namespace AvisoEmbarque.Core
             foreach (OrdenCompraVM ordenCompra in this.OrdenesCompra)
             {
                 ordenCompra.PartidasOriginales = new List<PartidaVM>();
-                OrdenCompraVM oc = sesion.OrdenesCompra.Where(worker => worker.Header.OrdenCompra.Equals(ordenCompra.Header.OrdenCompra)).FirstOrDefault();
-                var opt = oc.PartidasOriginales;
-                ordenCompra.PartidasOriginales.AddRange(opt);
+                OrdenCompraVM oc = sesion.OrdenesCompra.Where(o => o.Header.OrdenCompra.Equals(ordenCompra.Header.OrdenCompra)).FirstOrDefault();
+                ordenCompra.PartidasOriginales.AddRange(oc.PartidasOriginales);
             }
         }
     }

@@ -147,16 +147,16 @@ namespace AvisoEmbarque.Core
         {
             bool isSaved = true;
             XElement numAplicacion = DatosGenerales.Element("DatosGenerales").Element("NumAplicacion");
-            numAplicacion.SetValue(datosGeneralesVM.NumAplicacion.ToString());
+            numAplicacion.SetValue(datosGeneralesVM.NumAplicacion);
 
             XElement numCliente = DatosGenerales.Element("DatosGenerales").Element("NumCliente");
-            numCliente.SetValue(datosGeneralesVM.NumCliente.ToString());
+            numCliente.SetValue(datosGeneralesVM.NumCliente);
 
             XElement sRFC = DatosGenerales.Element("DatosGenerales").Element("Rfc");
             sRFC.SetValue(datosGeneralesVM.Rfc);
 
             XElement numProv = DatosGenerales.Element("DatosGenerales").Element("NumProveedor");
-            numProv.SetValue(datosGeneralesVM.NumProveedor.ToString());
+            numProv.SetValue(datosGeneralesVM.NumProveedor);
 
             DatosGenerales.Save(Path.Combine(Environment.CurrentDirectory, ruta + @"rsc\DatosGenerales.xml"));
             return isSaved;
