@@ -13,7 +13,7 @@ namespace AvisoEmbarque
         public List<string> listaOrdenes;
         public List<string> listaOrdenesConsolidacion;
         public List<string> ListOrden = new List<string>();      
-        public List<string> Ordenes = new System.Collections.Generic.List<string>();
+        public List<string> Ordenes = new List<string>();
         List<partidasLeidas> lineas = new List<partidasLeidas>();
 
         public FormAddOrdenes(System.IO.StreamReader[] Files)
@@ -76,7 +76,7 @@ namespace AvisoEmbarque
         /// share one department and store; for every order, requires the new order's lines to
         /// share one cancellation date. Throws on mismatch; never returns false.
         /// </summary>
-        private bool validarConsolidado(string[] String)
+        private bool validarConsolidado(string[] nuevaOrden)
         {
             bool Todobien = true;
             // obtengo todas las lineas que coincidan con la orden seleccionada o con los valores de las ordenes en el destino
@@ -94,35 +94,35 @@ namespace AvisoEmbarque
                     var linestoAdd = lineas.Where(p => p.ordenCompra.Equals(Orden[0].Trim()) && p.departamento.Equals(Orden[1].Trim()));
                     linestoValidate.AddRange(linestoAdd);
                 }
-                linestoValidate.AddRange(lineas.Where(p => p.ordenCompra.Equals(String[0].Trim()) && p.departamento.Equals(String[1].Trim())));
+                linestoValidate.AddRange(lineas.Where(p => p.ordenCompra.Equals(nuevaOrden[0].Trim()) && p.departamento.Equals(nuevaOrden[1].Trim())));
 
                 // Distinct tienda
-                List<partidasLeidas> linas = linestoValidate.GroupBy(p => new { p.departamento, p.tienda })
+                List<partidasLeidas> lineasDistintas = linestoValidate.GroupBy(p => new { p.departamento, p.tienda })
                     .Select(g => g.FirstOrDefault()).ToList();
 
                 // More than one distinct (department, store) pair means the orders cannot be
                 // combined.
-                if (linas.Count > 1)
+                if (lineasDistintas.Count > 1)
                 {
                     Logs.EscribirLog("No se puede agregar la(s) orden(es) seleccionada(s), el departamento o tienda no coinciden");
-                    printLogPartidas(linas);
+                    printLogPartidas(lineasDistintas);
                     throw new Exception("No se puede agregar la(s) orden(es) seleccionada(s), el departamento o tienda no coinciden");
                 }
             }
             {
                 List<partidasLeidas> linestoValidate = new List<partidasLeidas>();
-                linestoValidate.AddRange(lineas.Where(p => p.ordenCompra.Equals(String[0].Trim()) && p.departamento.Equals(String[1].Trim())));
+                linestoValidate.AddRange(lineas.Where(p => p.ordenCompra.Equals(nuevaOrden[0].Trim()) && p.departamento.Equals(nuevaOrden[1].Trim())));
 
                 // Distinct fechaCancelacion
-                List<partidasLeidas> linas = linestoValidate.GroupBy(p => new { p.fechaCancelacion })
+                List<partidasLeidas> lineasDistintas = linestoValidate.GroupBy(p => new { p.fechaCancelacion })
                     .Select(g => g.FirstOrDefault()).ToList();
 
                 // More than one distinct cancellation date within one order rejects it, whichever
                 // order is added.
-                if (linas.Count > 1)
+                if (lineasDistintas.Count > 1)
                 {
                     Logs.EscribirLog("La fecha de cancelación debe ser igual en la misma orden de compra");
-                    printLogPartidas(linas);
+                    printLogPartidas(lineasDistintas);
                     throw new Exception("La fecha de cancelación debe ser igual en la misma orden de compra");
                 }
             }
@@ -132,19 +132,19 @@ namespace AvisoEmbarque
         /// Throws when the order has no partidas or its cancellation date has passed; a date close
         /// to expiring only raises a warning and the order is still added.
         /// </summary>
-        private void validarfechaCanc_MVP(string[] v)
+        private void validarFechaCancelacion(string[] v)
         {
             List<partidasLeidas> ComparacionFechas = new List<partidasLeidas>();
             ComparacionFechas.AddRange(lineas.Where(p => p.ordenCompra.Equals(v[0].Trim()) && p.departamento.Equals(v[1].Trim())));
-            List<partidasLeidas> linas = ComparacionFechas.GroupBy(p => new { p.fechaCancelacion })
+            List<partidasLeidas> lineasDistintas = ComparacionFechas.GroupBy(p => new { p.fechaCancelacion })
                     .Select(g => g.FirstOrDefault()).ToList();
             DateTime fechaCancelacion;
 
-            if (linas.Count > 0)
+            if (lineasDistintas.Count > 0)
             {
                 // The date text is parsed with the machine's current culture, so file dates must
                 // match that format or Convert throws.
-                fechaCancelacion = Convert.ToDateTime(linas.ElementAt(0).fechaCancelacion, System.Globalization.CultureInfo.CurrentCulture);
+                fechaCancelacion = Convert.ToDateTime(lineasDistintas.ElementAt(0).fechaCancelacion, System.Globalization.CultureInfo.CurrentCulture);
             }
             else
             {
@@ -215,7 +215,7 @@ namespace AvisoEmbarque
                 // Consolidation runs before the date check, so a mismatch is reported before
                 // expiry.
                 try { validarConsolidado(OC.Split('-')); } catch (Exception ex) { throw new Exception(ex.Message); }
-                validarfechaCanc_MVP(OC.Split('-'));                                          
+                validarFechaCancelacion(OC.Split('-'));                                          
 
                 // Items move only after both validations pass; any exception leaves both lists
                 // unchanged.

@@ -25,12 +25,12 @@ namespace AvisoEmbarque
             Application.SetCompatibleTextRenderingDefault(false);
             // The presenters attach to the views they receive, so these objects must exist before
             // Application.Run.
-            var view1 = new PartidasView();
-            var mainForm = new FormPrincipal(view1);
+            var partidasView = new PartidasView();
+            var mainForm = new FormPrincipal(partidasView);
             var deliveryValidator = new DeliveryDateTimeValidator();
             var errorView = new ErrorMessageView();
-            var presenter = new MainFormPresenter(mainForm, errorView);
-            var presenterP = new PartidasPresenter(errorView, view1);
+            var mainFormPresenter = new MainFormPresenter(mainForm, errorView);
+            var partidasPresenter = new PartidasPresenter(errorView, partidasView);
             var deliveryDatePresenter = new DeliveryDateTimePresenter(mainForm.DeliveryDateTimeView, deliveryValidator, errorView);
 
             Application.Run(mainForm);

@@ -79,7 +79,7 @@ namespace AvisoEmbarque
         /// Fails on the first assigned container whose merchandise type differs from the new one. A
         /// result of -1 for the new container skips the check.
         /// </summary>
-        internal static bool ValidaContenedorAreaEntrega(List<PartidaVM> partidasSesion, string contenedor, XMLPersistance persisance)
+        internal static bool ValidaContenedorAreaEntrega(List<PartidaVM> partidasSesion, string contenedor, XMLPersistance persistance)
         {
             bool result = true;
 
@@ -87,8 +87,8 @@ namespace AvisoEmbarque
             {
                 if(!string.IsNullOrWhiteSpace(partida.Contenedor))
                 {
-                    int areaOfNewContenedor = persisance.getiTipoMercancia(contenedor);
-                    int areaOfContenedorInList = persisance.getiTipoMercancia(partida.Contenedor);
+                    int areaOfNewContenedor = persistance.getiTipoMercancia(contenedor);
+                    int areaOfContenedorInList = persistance.getiTipoMercancia(partida.Contenedor);
                     if(areaOfNewContenedor != -1 && areaOfNewContenedor != areaOfContenedorInList)
                     {
                         result = false;
@@ -105,7 +105,7 @@ namespace AvisoEmbarque
         internal static bool validaInicialContenedor(string contenedor, string iniciales)
         {
             bool result = false;
-            XMLPersistance persisance = new XMLPersistance();
+            XMLPersistance persistance = new XMLPersistance();
             string contenedorInicial = contenedor.ElementAt(0).ToString();
             if (iniciales.Contains(contenedorInicial))
             {

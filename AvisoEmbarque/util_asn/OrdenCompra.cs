@@ -26,7 +26,6 @@ namespace AvisoEmbarque.util_asn
             strb.Append(confInfo);
             strb.Append('\n');
 
-            String x = confInfo.ToString();
             foreach (Partida p in partidas)
             {
                 strb.Append(p.ToString());
