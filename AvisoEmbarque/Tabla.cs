@@ -33,7 +33,7 @@ namespace AvisoEmbarque
                     if (value == null)
                         matriz[i, j] = "";
                     else
-                        matriz[i, j] = tabla.Rows[i].Cells[j].Value.ToString().Replace("\r\n", "").Replace("\r", "").Replace("\n", "");
+                        matriz[i, j] = value.ToString().Replace("\r\n", "").Replace("\r", "").Replace("\n", "");
                 }
             }
             return matriz;
@@ -50,7 +50,6 @@ namespace AvisoEmbarque
             try
             {
                 var totalRows = info.GetLength(0);
-                var totalCols = 8;
                 for (int i = 0; i < totalRows; i++)
                 {
                     string[] row = GetRow(info, i);

@@ -32,12 +32,12 @@ namespace AvisoEmbarque
             // instead of closing it.
             openFileDialog.FileOk += (s, ev) =>
             {
-                int MAX_qty_permited_to_import = openFileDialog.FileNames.Count();
+                int cantidadSeleccionada = openFileDialog.FileNames.Count();
                 if (int.TryParse(ConfigurationManager.AppSettings.Get("numInfFilesImport"), out int max_files_permited))
                 {
                     // The limit is the smaller of 10 and numInfFilesImport; with a setting of 15,
                     // more than 10 files is rejected and the message says 10.
-                    if (MAX_qty_permited_to_import > 10 || MAX_qty_permited_to_import > max_files_permited)
+                    if (cantidadSeleccionada > 10 || cantidadSeleccionada > max_files_permited)
                     {
                         MessageBox.Show("No se pueden consolidar más de " + (max_files_permited > 10 ? 10 : max_files_permited) + " archivos .inf");
                         ev.Cancel = true;

@@ -216,9 +216,9 @@ namespace AvisoEmbarque_WF.MainFormControls
         {
             return new List<int>();
         }
-        public void BindData(BindingListView<Partida> ds)
+        public void BindData(BindingListView<Partida> dataSource)
         {
-            bindingSource.DataSource = ds;
+            bindingSource.DataSource = dataSource;
             DataGridViewPartidas.DataSource = bindingSource;
 
             bindingSource.ResetBindings(false);
@@ -856,7 +856,7 @@ namespace AvisoEmbarque_WF.MainFormControls
             DataGridViewPartidas.Rows[row].Selected = true;
         }
 
-        public void ClearErrorInCell(int rowNumber, int colNumber, string v)
+        public void ClearErrorInCell(int rowNumber, int colNumber, string message)
         {
             DataGridViewPartidas.ClearSelection();
         }

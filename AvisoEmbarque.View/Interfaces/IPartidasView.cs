@@ -41,8 +41,8 @@ namespace AvisoEmbarque.View.Interfaces
         /// <summary>
         /// Bind data to grid
         /// </summary>
-        /// <param name="ds"></param>
-        void BindData(BindingListView<Partida> ds);
+        /// <param name="dataSource"></param>
+        void BindData(BindingListView<Partida> dataSource);
 
         /// <summary>
         /// Delete a partida
@@ -130,7 +130,7 @@ namespace AvisoEmbarque.View.Interfaces
         /// </summary>
         void showErrorInCell(int row, int col, string message);
 
-        void ClearErrorInCell(int rowNumber, int colNumber, string v);
+        void ClearErrorInCell(int rowNumber, int colNumber, string message);
 
         /// <summary>
         /// Returns the grid contents as text, indexed by row and column.
