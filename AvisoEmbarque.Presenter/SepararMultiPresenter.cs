@@ -203,7 +203,7 @@ namespace AvisoEmbarque.Presenter
 
                     if (cant > maxCantForRow)
                     {
-                        msgError = $"El total de las cantidades no puede exceder {maxTotal}\nEsta celda no puede exceder {(maxCantForRow)}";
+                        msgError = $"El total de las cantidades no puede exceder {maxTotal}\nEsta celda no puede exceder {maxCantForRow}";
                     }
                 }
             }
@@ -256,7 +256,7 @@ namespace AvisoEmbarque.Presenter
             }
             else
             {
-                validacion = $"Solo se pueden ingresar caracteres numéricos.";
+                validacion = "Solo se pueden ingresar caracteres numéricos.";
             }
 
             return validacion;
